@@ -41,19 +41,19 @@ namespace CollisionTools
             this.lbl_tkid.Text = Labels["CollLabel_lbl_tkid"] as String;
             this.lbl_colltype.Text = c.CollReason.ToString();
 
-            this.tb_date.Text = c.date.ToString("d", culture);
-            this.tb_time.Text = c.time.ToString();
+            this.tb_date.Text = c.get_date().ToString("d", culture);
+            this.tb_time.Text = c.get_time().ToString();
             this.tb_pos_x.Text = c.posx.ToString();
             this.tb_pos_y.Text = c.posy.ToString();
             this.tb_pos_z.Text = c.posz.ToString();
-            this.tb_defl_x.Text = c.tkx.ToString();
-            this.tb_defl_y.Text = c.tky.ToString();
-            this.tb_defl_z.Text = c.tkz.ToString();
-            this.tb_vel_x.Text = c.vx.ToString();
-            this.tb_vel_y.Text = c.vy.ToString();
-            this.tb_vel_z.Text = c.vz.ToString();
+            this.tb_defl_x.Text = c.get_tkx().ToString();
+            this.tb_defl_y.Text = c.get_tky().ToString();
+            this.tb_defl_z.Text = c.get_tkz().ToString();
+            this.tb_vel_x.Text = c.get_vx().ToString();
+            this.tb_vel_y.Text = c.get_vy().ToString();
+            this.tb_vel_z.Text = c.get_vz().ToString();
             this.tb_sensor.Text = c.PHID;
-            this.tb_tkid.Text = c.phid;
+            this.tb_tkid.Text = c.get_phid();
 
             Color[] cColors = {
                 Color.FromArgb(128,  64,  0),

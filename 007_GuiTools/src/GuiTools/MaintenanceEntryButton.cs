@@ -2,6 +2,8 @@ using System;
 using System.Windows.Forms;
 
 namespace GuiTools {
+    public delegate void ClickedEventHandler(object sender, EventArgs e);
+
     public partial class MaintenanceEntryButton : UserControl {
         public event ClickedEventHandler Clicked;
 

@@ -234,37 +234,37 @@ namespace Charts
                 var v = coll.geschw_Ausl_V_Max();
                 var tk = coll.geschw_Ausl_TK_Max();
 
-                if (coll.CollReason == CollReasonType.Longitudinal)  // 1
+                if (coll.CollReason == CollReasonType.COMMAND)  // 1
                 {
                     if (v != null) collision_v0.Add(v);
                     if (tk != null) collision_tk0.Add(tk);
                 }
-                if (coll.CollReason == CollReasonType.Parallel)    // 2
+                if (coll.CollReason == CollReasonType.SONST)    // 2
                 {
                     if (v != null) collision_v1.Add(v);
                     if (tk != null) collision_tk1.Add(tk);
                 }
-                if (coll.CollReason == CollReasonType.HeftOStr) // 3
+                if (coll.CollReason == CollReasonType.REMPEL) // 3
                 {
                     if (v != null) collision_v2.Add(v);
                     if (tk != null) collision_tk2.Add(tk);
                 }
-                if (coll.CollReason == CollReasonType.HeftOMot) // 4
+                if (coll.CollReason == CollReasonType.ANTAST) // 4
                 {
                     if (v != null) collision_v3.Add(v);
                     if (tk != null) collision_tk3.Add(tk);
                 }
-                if (coll.CollReason == CollReasonType.HeftMStr) // 5
+                if (coll.CollReason == CollReasonType.PULT) // 5
                 {
                     if (v != null) collision_v4.Add(v);
                     if (tk != null) collision_tk4.Add(tk);
                 }
-                if (coll.CollReason == CollReasonType.HeftMMot) // 6
+                if (coll.CollReason == CollReasonType.REF) // 6
                 {
                     if (v != null) collision_v5.Add(v);
                     if (tk != null) collision_tk5.Add(tk);
                 }
-                if (coll.CollReason == CollReasonType.Other)  // 7
+                if (coll.CollReason == CollReasonType.PROBE)  // 7
                 {
                     if (v != null) collision_v6.Add(v);
                     if (tk != null) collision_tk6.Add(tk);

@@ -4,6 +4,21 @@ using MaintenanceApp;
 
 namespace MaintenanceApp
 {
+    /// <summary>
+    /// one key with its value, as a row of a grid (Edit_Names)
+    /// </summary>
+    public class key_pair
+    {
+        public string key { get; set; }
+        public string value { get; set; }
+
+        public key_pair(string key, string value)
+        {
+            this.key = key;
+            this.value = value;
+        }
+    }
+
     [TestFixture]
     public class key_pair_tests
     {

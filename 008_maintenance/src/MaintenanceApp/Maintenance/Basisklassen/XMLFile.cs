@@ -249,6 +249,7 @@ namespace MaintenanceApp
 
         public virtual DialogResult CallEntryDialog() { return DialogResult.Abort; }
         public virtual void AddEntry(Dictionary<string, string> entryvalues) { }
+        public virtual void AddEntry(string sernr) { }
 
         protected void sign()
         {
