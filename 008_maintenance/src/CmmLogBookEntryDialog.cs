@@ -195,7 +195,7 @@ namespace MaintenanceApp
             Dictionary<string, string> entryvalues = new Dictionary<string, string>();
 
             entryvalues.Add("UserName", username.Text);
-            entryvalues.Add("LBEntryType", entrytype.Text);
+            entryvalues.Add("EntryType", entrytype.Text);
             entryvalues.Add("EntryTxt", entrytxt.Text);
             return entryvalues;
         }
