@@ -8,7 +8,7 @@ dotnet build tests/tests.csproj -nologo -v q
 bash tests/servers.sh
 cd tests/bin/Debug/net48
 # the settings an installation has in Tools.datapath() (a folder of that name under the working directory)
-mkdir -p 'c:\zenlelio\obd' && cp -n defaults/Maintenance.ini 'c:\zenlelio\obd/'
+mkdir -p zenlelio/obd && cp -n defaults/Maintenance.ini zenlelio/obd/
 # the first commit's fixtures were written in Central European time (Tools_tests.ReadXMLTimestamp_01)
 export TZ=Europe/Berlin
 xvfb-run -a mono csUnit.exe OBDMaintenanceWizard.exe tests.dll "$@"

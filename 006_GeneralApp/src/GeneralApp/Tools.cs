@@ -9,7 +9,7 @@ namespace GeneralApp
         /// <summary>
         /// Data-path 
         /// </summary>
-        private const String DataPath = @"c:\zenlelio\obd";
+        private static readonly String DataPath = Path.DirectorySeparatorChar == '\\' ? @"c:\zenlelio\obd" : "zenlelio/obd";   // a path without "c:\" elsewhere: Mono reads XML files by URI
         private const String InIFileName = "Maintenance";
         private const String LogBookFileName = "CMMLogBook";
 
