@@ -256,7 +256,6 @@ namespace MaintenanceApp
         private System.Windows.Forms.Button btn_cancel;
 
         private Hashtable Chartlabel;
-        private CultureInfo Culture;
         private string MaintenID;
         private string Domain;
         private Dictionary<string, string> Names;
@@ -267,80 +266,44 @@ namespace MaintenanceApp
         /// </summary>
         /// <param name="row">row of the grid bound to Maintenance_definition.xml</param>
         /// <param name="chartlabel">language specific texts (a missing key falls back to English)</param>
-        /// <param name="cmm">the CMM whose data give the formula parameters (may be null, its ltdata may be null)</param>
+        /// <param name="cmm">the CMM whose data give the formula parameters</param>
         /// <param name="culture">culture of the program</param>
         public MaintenanceDialog(DataGridViewRow row, Hashtable chartlabel, FileData.CMM cmm, CultureInfo culture)
         {
-            Chartlabel = chartlabel ?? new Hashtable();
-            Culture = culture ?? CultureInfo.CurrentCulture;
+            Chartlabel = chartlabel;
             InitializeComponent();
             set_labels();
 
-            // the definition as it is in the row
-            MDefData mdef = new MDefData(CurrentLanguage());
-            MaintenID = CellText(row, "MaintenID");
-            Domain = CellText(row, "Domain");
+            MDefData mdef = new MDefData(GeneralApp.Tools.CurrentLanguage());
+            MaintenID = Cell(row, "MaintenID");
+            Domain = Cell(row, "Domain");
             foreach (string lang_str in Enum.GetNames(typeof(GeneralApp.LanguageType)))
             {
-                mdef.Names[lang_str] = CellText(row, String.Format("Name_{0}", lang_str));
+                mdef.Names[lang_str] = Cell(row, String.Format("Name_{0}", lang_str));
             }
             Names = mdef.Names;
-
-            FormulaReturnType formulatype = FormulaReturnType.Number;
-            string formulatype_str = CellText(row, "FormulaType");
-            if (Enum.IsDefined(typeof(FormulaReturnType), formulatype_str)
-                && formulatype_str != FormulaReturnType.Action.ToString())
-            {
-                formulatype = (FormulaReturnType)Enum.Parse(typeof(FormulaReturnType), formulatype_str);
-            }
-            mdef.MaintenID = MaintenID;
-            mdef.Domain = Domain;
-            mdef.Note = CellText(row, "Note");
-            mdef.Formula = CellText(row, "Formula");
-            mdef.FormulaType = formulatype.ToString();
-            mdef.nextactionFormula = CellText(row, "nextactionFormula");
-            mdef.NoChangeDays = CellText(row, "NoChangeDays");
-            mdef.CMMType = CellText(row, "CMMType");
-            mdef.Active = CellText(row, "Active").ToLower();
-            mdef.Workflow = CellText(row, "WORKFLOW");
-            if (!Enum.IsDefined(typeof(Workflow_type), mdef.Workflow))
-            {
-                mdef.Workflow = Workflow_type.NONE.ToString();
-            }
-
-            Parameters = BuildParameters(mdef, cmm);
+            mdef.Formula = Cell(row, "Formula");
+            mdef.FormulaType = Cell(row, "FormulaType");
+            mdef.nextactionFormula = Cell(row, "nextactionFormula");
+            mdef.Workflow = Cell(row, "WORKFLOW");
+            Parameters = new Maintenance((Maintenanc_Domain_type)Enum.Parse(typeof(Maintenanc_Domain_type), Domain),
+                                         int.Parse(Cell(row, "NoChangeDays")),
+                                         (GeneralApp.CMM_Type_type)Enum.Parse(typeof(GeneralApp.CMM_Type_type), Cell(row, "CMMType")),
+                                         cmm.ltdata, new TimeSpan(), GeneralApp.DataHistoryEventType.INIT, mdef).parameters;
 
             // controls
             Text = String.Format("{0} - {1}", Text, MaintenID);
-            txt_note.Text = mdef.Note;
-
-            expr_formula.SetReturntype(formulatype);
+            txt_note.Text = Cell(row, "Note");
+            expr_formula.SetReturntype((FormulaReturnType)Enum.Parse(typeof(FormulaReturnType), mdef.FormulaType));
             expr_formula.Set_Formula(mdef.Formula, Parameters);
             expr_nextaction.SetReturntype(FormulaReturnType.Action);
             expr_nextaction.Set_Formula(mdef.nextactionFormula, Parameters);
-
-            decimal days;
-            if (decimal.TryParse(mdef.NoChangeDays, NumberStyles.Number, CultureInfo.InvariantCulture, out days))
-            {
-                num_nochangedays.Value = Math.Max(num_nochangedays.Minimum, Math.Min(num_nochangedays.Maximum, days));
-            }
-
-            foreach (string cmmtype in Enum.GetNames(typeof(GeneralApp.CMM_Type_type)))
-            {
-                if (cmmtype != GeneralApp.CMM_Type_type.Unknown.ToString())
-                {
-                    cmb_cmmtype.Items.Add(cmmtype);
-                }
-            }
-            cmb_cmmtype.SelectedIndex = Math.Max(0, cmb_cmmtype.Items.IndexOf(mdef.CMMType));
-
-            foreach (string workflow in Enum.GetNames(typeof(Workflow_type)))
-            {
-                cmb_workflow.Items.Add(workflow);
-            }
-            cmb_workflow.SelectedIndex = Math.Max(0, cmb_workflow.Items.IndexOf(mdef.Workflow));
-
-            chk_active.Checked = (mdef.Active == "true");
+            num_nochangedays.Value = int.Parse(Cell(row, "NoChangeDays"));
+            cmb_cmmtype.Items.AddRange(new object[] { GeneralApp.CMM_Type_type.All.ToString(), GeneralApp.CMM_Type_type.Pro.ToString() });
+            cmb_cmmtype.SelectedItem = Cell(row, "CMMType");
+            cmb_workflow.Items.AddRange(Enum.GetNames(typeof(Workflow_type)));
+            cmb_workflow.SelectedItem = mdef.Workflow;
+            chk_active.Checked = Cell(row, "Active").ToLower() == "true";
         }
 
         /// <summary>
@@ -349,89 +312,24 @@ namespace MaintenanceApp
         /// <returns>MDefData filled from the controls</returns>
         public MDefData extrakt_mdefstructFromDialog()
         {
-            MDefData mdef = new MDefData(CurrentLanguage());
+            MDefData mdef = new MDefData(GeneralApp.Tools.CurrentLanguage());
             mdef.MaintenID = MaintenID;
             mdef.Domain = Domain;
-            foreach (string lang_str in Enum.GetNames(typeof(GeneralApp.LanguageType)))
-            {
-                string name;
-                mdef.Names[lang_str] = Names.TryGetValue(lang_str, out name) && name != null ? name : "";
-            }
+            mdef.Names = Names;
             mdef.Note = txt_note.Text;
             mdef.Formula = expr_formula.get_FormulaText();
             mdef.FormulaType = expr_formula.Returntype.ToString();
             mdef.nextactionFormula = expr_nextaction.get_FormulaText();
-            mdef.NoChangeDays = ((int)num_nochangedays.Value).ToString(CultureInfo.InvariantCulture);
+            mdef.NoChangeDays = num_nochangedays.Value.ToString("0");
             mdef.CMMType = cmb_cmmtype.SelectedItem as string;
             mdef.Active = chk_active.Checked ? "true" : "false";
             mdef.Workflow = cmb_workflow.SelectedItem as string;
             return mdef;
         }
 
-        /// <summary>
-        /// Language of the program (Maintenance.ini); without a readable setting the language of the culture
-        /// </summary>
-        private GeneralApp.LanguageType CurrentLanguage()
+        private static string Cell(DataGridViewRow row, string column)
         {
-            try
-            {
-                return GeneralApp.Tools.CurrentLanguage();
-            }
-            catch (Exception)
-            {
-                switch (Culture.TwoLetterISOLanguageName)
-                {
-                    case "de": return GeneralApp.LanguageType.german;
-                    case "fr": return GeneralApp.LanguageType.french;
-                    case "it": return GeneralApp.LanguageType.italian;
-                    case "es": return GeneralApp.LanguageType.spanish;
-                    default: return GeneralApp.LanguageType.english;
-                }
-            }
-        }
-
-        /// <summary>
-        /// Text of the cell of the given column ("" if there is no such column or no value)
-        /// </summary>
-        private static string CellText(DataGridViewRow row, string column)
-        {
-            if (row == null || row.DataGridView == null || !row.DataGridView.Columns.Contains(column))
-                return "";
-            object value = row.Cells[column].Value;
-            if (value == null || value == DBNull.Value)
-                return "";
-            return Convert.ToString(value, CultureInfo.InvariantCulture);
-        }
-
-        /// <summary>
-        /// Parameters of a Maintenance of the definition on the cmm (empty if it can't be built)
-        /// </summary>
-        private static Hashtable BuildParameters(MDefData mdef, FileData.CMM cmm)
-        {
-            try
-            {
-                Maintenanc_Domain_type domain = Maintenanc_Domain_type.Customer;
-                if (Enum.IsDefined(typeof(Maintenanc_Domain_type), mdef.Domain))
-                    domain = (Maintenanc_Domain_type)Enum.Parse(typeof(Maintenanc_Domain_type), mdef.Domain);
-                GeneralApp.CMM_Type_type cmmtype = GeneralApp.CMM_Type_type.Unknown;
-                if (Enum.IsDefined(typeof(GeneralApp.CMM_Type_type), mdef.CMMType))
-                    cmmtype = (GeneralApp.CMM_Type_type)Enum.Parse(typeof(GeneralApp.CMM_Type_type), mdef.CMMType);
-                int nochangedays;
-                int.TryParse(mdef.NoChangeDays, NumberStyles.Integer, CultureInfo.InvariantCulture, out nochangedays);
-
-                FileData.ltdata sincelast = (cmm != null) ? cmm.ltdata : null;
-                TimeSpan dauer = new TimeSpan();
-                if (cmm != null && cmm.LastMaintenance != default(DateTime) && cmm.LastMaintenance < DateTime.Now)
-                    dauer = DateTime.Now - cmm.LastMaintenance;
-
-                Maintenance maintenance = new Maintenance(domain, nochangedays, cmmtype, sincelast, dauer,
-                                                          GeneralApp.DataHistoryEventType.INIT, mdef);
-                return maintenance.parameters ?? new Hashtable();
-            }
-            catch (Exception)
-            {
-                return new Hashtable();
-            }
+            return Convert.ToString(row.Cells[column].Value);
         }
 
         /// <summary>
@@ -439,8 +337,7 @@ namespace MaintenanceApp
         /// </summary>
         private string Label(string key, string english)
         {
-            string text = Chartlabel.ContainsKey(key) ? Chartlabel[key] as string : null;
-            return String.IsNullOrEmpty(text) ? english : text;
+            return Chartlabel[key] as string ?? english;
         }
 
         private void set_labels()
