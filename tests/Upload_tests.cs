@@ -30,6 +30,21 @@ public class Upload_tests
         }
     }
 
+    private static DateTime Von()
+    {
+        using (NpgsqlConnection conn = new NpgsqlConnection("Server=127.0.0.1;Port=5432;User Id=postgres;Password=<password>;Database=OBD;"))
+        {
+            conn.Open();
+            return (DateTime)new NpgsqlCommand("SELECT von FROM clientdata WHERE sernr = '123456'", conn).ExecuteScalar();
+        }
+    }
+
+    private static DateTime LastHistoryTime(DataHistoryEventType searchevent)
+    {
+        return Tools.ReadXMLTimestamp(new CMMDataHistory(Tools.xmlpath_DataHistory(), Tools.xsdpath_DataHistory(), null,
+            new System.Collections.Hashtable(), new FileLogger(LogType.ERROR, Tools.datapath())).GetLastData(searchevent, DataHistoryDataType.TIMESTAMP));
+    }
+
     private static MainForm FormOnMadeCMM(string databasetype)
     {
         Dialogs.NewInstallation();
@@ -57,12 +72,18 @@ public class Upload_tests
         Assert.Equals(7L, Count("kollision"));
         Assert.Equals(1L, Count("clientdata"));
         Assert.Equals(20L, Count("t_temperatur"));
+        Assert.Equals(LastHistoryTime(DataHistoryEventType.INIT), Von());   // no maintenance performed yet: from the INIT
 
+        System.Threading.Thread.Sleep(1100);         // later than the INIT, to the second
+        form.RecordPerformed("Customer_01");
         form.Upload();   // again: the client data is updated, nothing else added
         Assert.True(form.txtMessages.Text.Contains("collisions: 0"));
         Assert.Equals(7L, Count("kollision"));
         Assert.Equals(1L, Count("clientdata"));
         Assert.Equals(20L, Count("t_temperatur"));
+        DateTime performed = LastHistoryTime(DataHistoryEventType.PERFORMED);
+        Assert.True(performed > LastHistoryTime(DataHistoryEventType.INIT));
+        Assert.Equals(performed, Von());
 
         Setting("host", "");
         form.Upload();

@@ -249,6 +249,8 @@ namespace MaintenanceApp
                         Try(delegate { new Mail(string.Format("{0} {1}", m.name, cmm.ltdata.sernr), status + Environment.NewLine + history.CreateReportData()); });
                     ShowMaintenance(id, m, display, status);
                 }
+                cmm.LastMaintenance = Tools.ReadXMLTimestamp(history.GetLastData(DataHistoryEventType.PERFORMED, DataHistoryDataType.TIMESTAMP)
+                    ?? history.GetLastData(DataHistoryEventType.INIT, DataHistoryDataType.TIMESTAMP));
             }
             catch (Exception ex)
             {
