@@ -154,7 +154,7 @@ namespace MaintenanceApp
         /// </summary>
         public void ReadCMMData()
         {
-            try
+            Try(delegate
             {
                 FileReplication fr = new FileReplication(LocalDataPath, CmmIp, LastCMMDir, log, PingTimeout, FtpTimeout, true, Text, true, 0);
                 if (fr.Errorlist.Length > 0) ShowMessage(fr.Errorlist.ToString());
@@ -163,11 +163,7 @@ namespace MaintenanceApp
                     replication = fr;
                     LastCMMDir = fr.LastCMMDir;
                 }
-            }
-            catch (Exception ex)
-            {
-                ShowMessage(ex.Message);
-            }
+            });
             Try(delegate { ReadLocalCopy(Path.Combine(LocalDataPath, LastCMMDir)); });
             ComputeStatuses();
         }
@@ -204,7 +200,7 @@ namespace MaintenanceApp
             Maintenances.Clear();
             Displays.Clear();
             if (!cmm.hasltdata()) return;
-            try
+            Try(delegate
             {
                 CMMDataHistory history = new CMMDataHistory(Tools.xmlpath_DataHistory(), Tools.xsdpath_DataHistory(), null, Chartlabel, log);
                 Mainten_definition definitions = new Mainten_definition(Tools.xmlpath_Maintenance_definition(), Tools.xsdpath_Maintenance_definition(), null, Chartlabel, log);
@@ -251,11 +247,7 @@ namespace MaintenanceApp
                 }
                 cmm.LastMaintenance = Tools.ReadXMLTimestamp(history.GetLastData(DataHistoryEventType.PERFORMED, DataHistoryDataType.TIMESTAMP)
                     ?? history.GetLastData(DataHistoryEventType.INIT, DataHistoryDataType.TIMESTAMP));
-            }
-            catch (Exception ex)
-            {
-                ShowMessage(ex.Message);
-            }
+            });
         }
 
         private void ShowMaintenance(string id, Maintenance m, MaintenanceDisplay display, string status)
