@@ -21,22 +21,23 @@ public class Upload_tests
         File.WriteAllLines(Tools.inipath(), lines);
     }
 
-    private static long Count(string table)
+    private static object Scalar(string sql)
     {
         using (NpgsqlConnection conn = new NpgsqlConnection("Server=127.0.0.1;Port=5432;User Id=postgres;Password=<password>;Database=OBD;"))
         {
             conn.Open();
-            return (long)new NpgsqlCommand(string.Format("SELECT count(*) FROM {0} WHERE sernr = '123456'", table), conn).ExecuteScalar();
+            return new NpgsqlCommand(sql, conn).ExecuteScalar();
         }
+    }
+
+    private static long Count(string table)
+    {
+        return (long)Scalar(string.Format("SELECT count(*) FROM {0} WHERE sernr = '123456'", table));
     }
 
     private static DateTime Von()
     {
-        using (NpgsqlConnection conn = new NpgsqlConnection("Server=127.0.0.1;Port=5432;User Id=postgres;Password=<password>;Database=OBD;"))
-        {
-            conn.Open();
-            return (DateTime)new NpgsqlCommand("SELECT von FROM clientdata WHERE sernr = '123456'", conn).ExecuteScalar();
-        }
+        return (DateTime)Scalar("SELECT von FROM clientdata WHERE sernr = '123456'");
     }
 
     private static DateTime LastHistoryTime(DataHistoryEventType searchevent)
@@ -49,12 +50,8 @@ public class Upload_tests
     {
         Dialogs.NewInstallation();
         Setting("type", databasetype);
-        using (NpgsqlConnection conn = new NpgsqlConnection("Server=127.0.0.1;Port=5432;User Id=postgres;Password=<password>;Database=OBD;"))
-        {
-            conn.Open();
-            foreach (string table in new[] { "kollision", "clientdata", "t_temperatur" })
-                new NpgsqlCommand(string.Format("DELETE FROM {0} WHERE sernr = '123456'", table), conn).ExecuteNonQuery();
-        }
+        foreach (string table in new[] { "kollision", "clientdata", "t_temperatur" })
+            Scalar(string.Format("DELETE FROM {0} WHERE sernr = '123456'", table));
         MainForm form = new MainForm();
         form.ReadLocalCopy(Dialogs.MadeCMM());
         form.ComputeStatuses();
