@@ -84,6 +84,11 @@ public class MainForm_tests
         months.parameters = form.Maintenances[zen].parameters;
         Assert.Equals(600.0, months.parameters["PROBINGS"]);
         Assert.Less(Math.Abs(form.Maintenances[zen].Status - 30 / (Convert.ToDouble(months.Evaluate()) * 30) * 100), 1e-9);
+        Assert.Less(Math.Abs((form.Maintenances[zen].DateOfNextEvent            // months from the INIT 30 days ago
+            - DateTime.Today.AddDays(Convert.ToDouble(months.Evaluate()) * 30 - 30)).TotalDays), 2.0);
+        MaintenExpression added = new MaintenExpression("[COLLISIONS] / 10");
+        added.parameters.Add("COLLISIONS", 7);
+        Assert.Equals(0.7, added.Evaluate());
         form.Dispose();
     }
 
@@ -98,6 +103,7 @@ public class MainForm_tests
         historydata last = new CMMDataHistory(Tools.xmlpath_DataHistory(), Tools.xsdpath_DataHistory(), null, form.Chartlabel, form.log)
             .GetLastData("Customer_01");
         Assert.Equals("PERFORMED", last.Event);
+        Assert.True(File.ReadAllText(Tools.xmlpath_DataHistory()).Contains("d050, collision data"));   // its collisions kept
         Assert.Equals(0.0, form.Maintenances[Index(form, "Collision monitoring")].Status);
         Assert.Less(0.0, form.Maintenances[Index(form, "Zenlelio Maintenance")].Status);
         form.Dispose();
@@ -157,6 +163,14 @@ public class MainForm_tests
             }))
             form.EditDefinitions();
         Assert.Less(Math.Abs(form.Maintenances[Index(form, "Collision monitoring")].Status - 35.0), 1e-9);
+
+        File.WriteAllText(Tools.xmlpath_Maintenance_definition(),
+            File.ReadAllText(Tools.xmlpath_Maintenance_definition()).Replace(">Interval<", ">Months<"));
+        new VerifyFile(Tools.xmlpath_Maintenance_definition()).sign();
+        Dialogs invalid = new Dialogs();
+        using (invalid)
+            form.EditDefinitions();
+        Assert.True(invalid.Messages[0].Contains("Validation not successfull"));
         form.Dispose();
     }
 

@@ -152,7 +152,7 @@ namespace MaintenanceApp
                                                             log);
                 if (mainten_definition.IsError())
                 {
-                    Close();
+                    Load += delegate { Close(); };
                 }
             }
             catch (Exception ex)

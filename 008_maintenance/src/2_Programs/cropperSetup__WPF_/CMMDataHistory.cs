@@ -62,11 +62,12 @@ namespace MaintenanceApp
             bool stopCollect = false;
             bool emptytag = false;
             bool changex = false;
+            StringBuilder block = new StringBuilder();
 
             //search the marker for a new entry
             foreach (string s in sarr)
             {
-                if (s.Contains(tag1)) { startCollect = true; stopCollect = true; }
+                if (s.Contains(tag1)) { startCollect = true; stopCollect = true; block.Length = 0; }
                 else { stopCollect = false; }
                 if (s.Contains(tag2)) { stopCollect = false; emptytag = true; }
                 else { emptytag = false; }
@@ -78,12 +79,14 @@ namespace MaintenanceApp
                 }
                 else
                 {
+                    block.AppendLine(s);
                     if (stopCollect || emptytag)
                     {
                         if (emptytag)
                         {
                             startCollect = false;
                             string filter = String.Format("{0} {1}", tag1, tag2);
+                            if (block.ToString().Replace(tag1, "").Replace(tag2, "").Trim().Length > 0) { filter = block.ToString().TrimEnd(); } //collision data stays
                             if (!filter.Equals(s))
                             {
                                 if (!changex) { changex = true; }

@@ -224,7 +224,7 @@ namespace MaintenanceApp
                 this.status *= 100;
                 this.DateOfNextEvent = DateTime.Today;
                 this.DateOfNextEvent -= this.dauer;
-                this.DateOfNextEvent += new TimeSpan((int)ev, 0, 0, 0);
+                this.DateOfNextEvent += new TimeSpan((int)(ev * 30), 0, 0, 0);
             }
             else
             {

@@ -131,6 +131,7 @@ namespace MaintenanceApp
             
             
             bool ret = false;
+            if (!IsValid) { return ret; }
 
 			switch (returntype)
 			{
@@ -223,7 +224,7 @@ namespace MaintenanceApp
 			catch (Exception exc)
 			{
 				lbl_result_value.Text = string.Format(">>>{0}<<<",exc.Message);
-				IsValid = true;
+				IsValid = false;
 			}
 			
 

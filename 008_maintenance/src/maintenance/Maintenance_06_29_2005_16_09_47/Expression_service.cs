@@ -51,7 +51,7 @@ namespace MaintenanceApp
 
 		public Hashtable parameters
 		{
-			get { return e.Parameters; }
+			get { return myparameters; }
 			set { myparameters = value;  e.Parameters = myparameters; }
 		}
 		#endregion
