@@ -132,6 +132,12 @@ public class Upload_tests
         Assert.True(mail.Contains("Collision monitoring: 100.0 %"));
         Assert.True(mail.Contains("ZenlelioMaintenance; INIT; "));
         Assert.True(mail.Contains("Customer_01; PERFORMED; "));
+
+        Setting("enabled", "false");
+        Setting("sendto", "");     // no address needed while e-mail is off
+        form.txtMessages.Clear();
+        form.ComputeStatuses();
+        Assert.Equals("", form.txtMessages.Text);
         form.Dispose();
     }
 }

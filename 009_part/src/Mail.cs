@@ -15,8 +15,6 @@ namespace WorkFlowApp
         {
             IniFile inifile = new IniFile(Tools.inipath());
             MailServer = inifile.IniReadValue("email", "smtpserver");
-            MailSendTo = new MailAddress(inifile.IniReadValue("email", "sendto"));
-            MailSendFrom = new MailAddress(inifile.IniReadValue("email", "sendfrom"));
             SetSubject(subject);
             SetBody(body);
             bool enabled;
@@ -29,7 +27,11 @@ namespace WorkFlowApp
                 enabled = false;
             }
             if (enabled)
+            {
+                MailSendTo = new MailAddress(inifile.IniReadValue("email", "sendto"));
+                MailSendFrom = new MailAddress(inifile.IniReadValue("email", "sendfrom"));
                 CreateMail();
+            }
         }
 
         void SetSubject(string subject)
