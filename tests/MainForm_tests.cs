@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using csUnit;
 using FileData;
@@ -24,6 +25,8 @@ public class MainForm_tests
         Assert.Equals(7, form.cmm.CollList.Count);
         Assert.Equals(400, form.cmm.collvmax);
         Assert.Equals(5, form.cmm.TemperaturData.Count());
+        foreach (Match wait in Regex.Matches(File.ReadAllText(form.log.get_filepathname()), "Start Waiting for (\\d+) ms"))
+            Assert.Equals("1000", wait.Groups[1].Value);   // transfers take less than the 1 s between downloads
 
         form.CmmIp = "127.0.0.2";   // no FTP server there: the last local copy is read
         form.cmm.ClearCollList();

@@ -29,6 +29,7 @@ namespace C99ConnectApp
 		
 		private int MillisecondsToWait;
 		private int LastTransferDuration;
+		private int LastWaitDuration;
 		private DateTime LastFTPDownload;
 		
 		#endregion
@@ -155,7 +156,7 @@ namespace C99ConnectApp
 				{
 					DateTime dt2 = DateTime.Now;
 	        		TimeSpan diff = dt2 - dt1;
-	        		LastTransferDuration=(int)diff.TotalMilliseconds;
+	        		LastTransferDuration=(int)diff.TotalMilliseconds-LastWaitDuration;
 	        		log.append(string.Format("Transfer duration : {0}ms -- {1}", LastTransferDuration,RemoteFile),LogType.ProgramLog);
 				}
 				pgbarSetval(++count);
@@ -166,6 +167,7 @@ namespace C99ConnectApp
 		private void WaitBeforeFTP()
 		{
     		int toWait=Math.Max(MillisecondsToWait,LastTransferDuration);
+    		LastWaitDuration=toWait;
     		log.append(string.Format("Start Waiting for {0} ms",toWait),LogType.ProgramLog);
 			Thread.Sleep(toWait);
 		}
