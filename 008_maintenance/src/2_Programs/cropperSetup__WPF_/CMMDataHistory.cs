@@ -86,17 +86,14 @@ namespace MaintenanceApp
                         {
                             startCollect = false;
                             string filter = String.Format("{0} {1}", tag1, tag2);
-                            if (block.ToString().Replace(tag1, "").Replace(tag2, "").Trim().Length > 0) { filter = block.ToString().TrimEnd(); } //collision data stays
-                            if (!filter.Equals(s))
+                            string collected = block.ToString().TrimEnd();
+                            if (collected.Replace(tag1, "").Replace(tag2, "").Trim().Length > 0) { filter = collected; } //collision data stays
+                            if (!filter.Equals(collected))
                             {
                                 if (!changex) { changex = true; }
                             }
                             sb.AppendLine(filter);
                         }
-                    }
-                    else
-                    {
-                        if (!changex) { changex = true; }
                     }
                 }
             }//foreach //compress file
