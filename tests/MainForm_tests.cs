@@ -86,9 +86,10 @@ public class MainForm_tests
             Tools.xsdpath_Maintenance_definition(), null, form.Chartlabel, form.log).GetDefByID("ZenlelioMaintenance").Formula);
         months.parameters = form.Maintenances[zen].parameters;
         Assert.Equals(600.0, months.parameters["PROBINGS"]);
-        Assert.Less(Math.Abs(form.Maintenances[zen].Status - 30 / (Convert.ToDouble(months.Evaluate()) * 30) * 100), 1e-9);
+        double interval = Convert.ToDouble(months.Evaluate());
+        Assert.Less(Math.Abs(form.Maintenances[zen].Status - 30 / (interval * 30) * 100), 1e-9);
         Assert.Less(Math.Abs((form.Maintenances[zen].DateOfNextEvent            // months from the INIT 30 days ago
-            - DateTime.Today.AddDays(Convert.ToDouble(months.Evaluate()) * 30 - 30)).TotalDays), 2.0);
+            - DateTime.Today.AddDays(interval * 30 - 30)).TotalDays), 2.0);
         MaintenExpression added = new MaintenExpression("[COLLISIONS] / 10");
         added.parameters.Add("COLLISIONS", 7);
         Assert.Equals(0.7, added.Evaluate());

@@ -23,9 +23,10 @@ public class MaintenanceDialog_tests
             System.Globalization.CultureInfo.InvariantCulture);
         ((TextBox)diag.Controls.Find("txt_note", true)[0]).Text = "new note";
         Control formula = diag.Controls.Find("expr_formula", true)[0];
-        ((TextBox)formula.Controls.Find("txtbox_Formula", true)[0]).Text = "[PROBINGS] /";
+        TextBox formulatext = (TextBox)formula.Controls.Find("txtbox_Formula", true)[0];
+        formulatext.Text = "[PROBINGS] /";
         Assert.Equals(null, ((ExpressionEdit)formula).Value());
-        ((TextBox)formula.Controls.Find("txtbox_Formula", true)[0]).Text = "[PROBINGS] / 1000";
+        formulatext.Text = "[PROBINGS] / 1000";
         ((ComboBox)diag.Controls.Find("cmb_workflow", true)[0]).SelectedItem = "EMAIL";
 
         MDefData edited = diag.extrakt_mdefstructFromDialog();
