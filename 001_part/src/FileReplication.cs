@@ -44,18 +44,18 @@ namespace C99ConnectApp
 			if ((WaitToNextFTP>0)&(WaitToNextFTP<5000)) {MillisecondsToWait=WaitToNextFTP;}
 			
 			if (ShowMessageBox) {progres = new ProgressForm(Formtitle);progres.Show();}
-			IPCheck ip_ok = new IPCheck(cmmip,true,pingtimeout,ftptimeout,"");
-			if (!ip_ok.IsOK)
+			IPCheck ipCheck = new IPCheck(cmmip,true,pingtimeout,ftptimeout,"");
+			if (!ipCheck.IsOK)
 			{
-				Errorlist.Append(ip_ok.Errors.ToString());	
+				Errorlist.Append(ipCheck.Errors.ToString());	
 				if (progres!=null) progres.Close();
 				throw new Exception(string.Format("Filereplication aborted.IP-Adress Error: {0}",Errorlist.ToString())); 
 			}
-			if (ip_ok.IsOK)
+			if (ipCheck.IsOK)
 			{
 				this.Cmmip = cmmip;
 				ftpUri_base=string.Format("ftp://{0}",Cmmip);
-				if (ip_ok.checkforftp())
+				if (ipCheck.checkforftp())
 				{
 					string msg = string.Format("FileReplication connection to '{0}'",cmmip);
 					log.append(msg,LogType.ProgramLog);
@@ -319,12 +319,11 @@ namespace C99ConnectApp
 		private CMM_Nmb_type offline_detect_KMGNR(string LocalDataPath,string LastCMMDir)
 		{
 
-			string path= string.Format(string.Format("{0}/{1}/{2}",LocalDataPath,LastCMMDir,C99FileNames.config_kmg()));
+			string path= string.Format("{0}/{1}/{2}",LocalDataPath,LastCMMDir,C99FileNames.config_kmg());
 			if (File.Exists(path))
 			{
 				FileStream fs = new FileStream(path,FileMode.Open);
-				CMM_Nmb_type ret = ParseConfig(fs);
-				return ret;
+				return ParseConfig(fs);
 			}
 			else
 			{
@@ -337,7 +336,7 @@ namespace C99ConnectApp
 
 		private CMM_Nmb_type ftp_detect_KMGNR()
 		{
-			string filetoread=string.Format(string.Format("{0}/{1}",ftpUri_base,C99FileNames.config_kmg()));
+			string filetoread=string.Format("{0}/{1}",ftpUri_base,C99FileNames.config_kmg());
 			CMM_Nmb_type ret = new CMM_Nmb_type();
 			try
 			{
@@ -347,7 +346,7 @@ namespace C99ConnectApp
 			}
 			catch (Exception ex)
 			{
-				throw(new Exception(string.Format("FTP Error Check IP-Adresse '{0}' errormsg:{1}",Cmmip,ex.Message.ToString())));
+				throw(new Exception(string.Format("FTP Error Check IP-Adresse '{0}' errormsg:{1}",Cmmip,ex.Message)));
 			}
 			return ret;
 			
@@ -363,18 +362,18 @@ namespace C99ConnectApp
 				{
 					try
 					{
-						char[] p0={'='};
-						char[] p1={';'};
-						char[] p2={' '};
+						char[] equalsSep={'='};
+						char[] semicolonSep={';'};
+						char[] spaceSep={' '};
 						string res=ltdata.RemoveDoubleSpaceCharacters(line);
 						res=res.Trim();
-						res=res.Split(p0)[1];
-						res=res.Split(p1)[0];
+						res=res.Split(equalsSep)[1];
+						res=res.Split(semicolonSep)[0];
 						res=res.Trim();
-						ret.type=res.Split(p2)[0];
-						ret.sernr=res.Split(p2)[1];
+						ret.type=res.Split(spaceSep)[0];
+						ret.sernr=res.Split(spaceSep)[1];
 					}
-					catch (Exception ex) {throw new Exception(string.Format("Error in ParseConfig '{0}",ex.Message.ToString()));}
+					catch (Exception ex) {throw new Exception(string.Format("Error in ParseConfig '{0}",ex.Message));}
 					break;
 				}
 			}
@@ -394,16 +393,16 @@ namespace C99ConnectApp
 			}
 			catch (Exception ex)
 			{
-				throw(new Exception(string.Format("Error getting File by FTP '{0}':File  error:'{1}'",filetoread,ex.Message.ToString())));
+				throw(new Exception(string.Format("Error getting File by FTP '{0}':File  error:'{1}'",filetoread,ex.Message)));
 			}
 		}
 		public void SetClock(FileLogger log)
 		{
 			try
 			{
-				C99ConnectionKmgio sock = new C99ConnectionKmgio(Cmmip);
-				sock.RaiseCustomEvent += new EventHandler<CustomEventArgs>(HandleCustomEvent);
-				Thread t = new Thread(new ThreadStart(sock.Action_SetTime));
+				C99ConnectionKmgio kmgioConnection = new C99ConnectionKmgio(Cmmip);
+				kmgioConnection.RaiseCustomEvent += new EventHandler<CustomEventArgs>(HandleCustomEvent);
+				Thread t = new Thread(new ThreadStart(kmgioConnection.Action_SetTime));
 				t.Start();
 			}
 			catch (Exception ex)

@@ -15,23 +15,23 @@ namespace C99ConnectApp
         public void Constructor()
         {
             System.Windows.Forms.MessageBox.Show("1");
-            string C99IP    = System.IO.Path.GetTempFileName();
+            string tempName    = System.IO.Path.GetTempFileName();
             System.Windows.Forms.MessageBox.Show("2");
-            string LocalPath  = System.IO.Path.GetTempPath()+ "//" + C99IP;
+            string LocalPath  = System.IO.Path.GetTempPath()+ "//" + tempName;
             System.Windows.Forms.MessageBox.Show("3");
 
-            string Bla2 = "203.0.113.10"; //alle C99
+            string cmmIp = "203.0.113.10"; //alle C99
             System.Windows.Forms.MessageBox.Show("4");
-            string Bla3 = "LocalDataPath";
+            string lastCmmDir = "LocalDataPath";
             string logsubpath = LocalPath;
             System.Windows.Forms.MessageBox.Show("5   logsubpath = " + logsubpath);
             FileLogger lg = new FileLogger(LogType.Debug, logsubpath);
             System.Windows.Forms.MessageBox.Show("6");
             Console.WriteLine(string.Format("FileReplication_tests Constructor logsubpath = '{0}'", logsubpath));
             System.Windows.Forms.MessageBox.Show("7");
-            FileReplication x = new FileReplication(LocalPath,
-                                                     Bla2,
-                                                     Bla3,
+            FileReplication replication = new FileReplication(LocalPath,
+                                                     cmmIp,
+                                                     lastCmmDir,
                                                      lg,
                                                      120,
                                                      1000,
@@ -40,8 +40,8 @@ namespace C99ConnectApp
                                                      true,
                                                      10);
             System.Windows.Forms.MessageBox.Show("8");
-            List<FileReplication> frl = new List<FileReplication>(); frl.Add(x);
-            Assert.AreInstancesOfType(typeof(FileReplication), frl);
+            List<FileReplication> replications = new List<FileReplication>(); replications.Add(replication);
+            Assert.AreInstancesOfType(typeof(FileReplication), replications);
             System.Windows.Forms.MessageBox.Show("9");
         }
 

@@ -120,7 +120,7 @@ namespace C99ConnectApp
 				}
 				catch (Exception ex)
 				{
-					Errors.AppendLine(ex.Message.ToString());
+					Errors.AppendLine(ex.Message);
 					Errors.AppendLine(string.Format("IP problem: no success on '{0}'",iptxt));
 			    	IsOK=false;
 				}
@@ -145,7 +145,7 @@ namespace C99ConnectApp
 				}
 				catch (Exception ex)
 				{
-					Errors.AppendLine(ex.Message.ToString());
+					Errors.AppendLine(ex.Message);
 					Errors.AppendLine(string.Format("FTP problem: no success on '{0}'",address.ToString()));
 			    	OKftp=false;
 				}

@@ -132,14 +132,14 @@ namespace Charts
             c_classification.addTitle((string)this.Chartlabel["Classification"], "normal", 10);
             c_classification.setLabelLayout(0);
 
-            double[] d = new double[7];
+            double[] reasonCounts = new double[7];
             foreach (FileData.Collision coll in selCollList)
-                d[(int)coll.CollReason - 1]++;
+                reasonCounts[(int)coll.CollReason - 1]++;
 
-            double[] dsum2 = new double[7];
-            for (int i = 0; i < 7; i++) dsum2[i] = d[i] == 0 ? NOVALUE : d[i];
+            double[] reasonData = new double[7];
+            for (int i = 0; i < 7; i++) reasonData[i] = reasonCounts[i] == 0 ? NOVALUE : reasonCounts[i];
 
-            c_classification.setData(dsum2);
+            c_classification.setData(reasonData);
 
             int[] pie_Attribut = new[] {  colors["KOLLFARBE_1"], 
                                           colors["KOLLFARBE_2"], 
@@ -158,14 +158,12 @@ namespace Charts
             p_speed.setLabelLayout(0);
 
 
-            const int VEL_SLOW = 70;
-            const int VEL_FAST = 100;
             int slow = 0;
             int fast = 0;
             int too_fast = 0;
             foreach (FileData.Collision coll in selCollList)
             {
-                int? cat_of_speed = coll.Geschw_in_Gruppe(VEL_SLOW, VEL_FAST);
+                int? cat_of_speed = coll.Geschw_in_Gruppe(Constants.VelCritical(), Constants.VelLimit2());
                 switch (cat_of_speed)
                 {
                     case 1: slow++; break;
@@ -175,18 +173,18 @@ namespace Charts
                 }
             }
 
-            double? slows = slow == 0 ? NOVALUE : slow;
-            double? fasts = fast == 0 ? NOVALUE : fast;
-            double? too_fasts = too_fast == 0 ? NOVALUE : too_fast;
+            double slows = slow == 0 ? NOVALUE : slow;
+            double fasts = fast == 0 ? NOVALUE : fast;
+            double too_fasts = too_fast == 0 ? NOVALUE : too_fast;
 
-            double[] dsum3 = new[] { (double)slows, (double)fasts, (double)too_fasts };
+            double[] speedData = new[] { slows, fasts, too_fasts };
 
             int[] pie_Speed = new[] { 
                 colors["KOLLFARBE_LANGSAM"],    // green
                 colors["KOLLFARBE_SCHNELL"],    // orange => attention
                 colors["KOLLFARBE_ZUSCHNELL"] }; // red => danger
 
-            p_speed.setData(dsum3);
+            p_speed.setData(speedData);
             p_speed.setColors2(Chart.DataColor, pie_Speed);
 
             LegendBox legendBox = p_speed.addLegend(0, 175, true, "normal", 8);
@@ -213,7 +211,6 @@ namespace Charts
             geschw_ausl.yAxis().setWidth(3);
             double[] GESCHW_AUSL_OK = new[] { 111.0, 13.5 }; // provisorisch
 
-            double[] met_Gesch_Mkr = new[] { 1.0, 1.5 };
             var collision_v0 = new ArrayList();
             var collision_tk0 = new ArrayList();
             var collision_v1 = new ArrayList();
@@ -271,7 +268,7 @@ namespace Charts
                 }
             }
 
-            var speed_deflection_col_0 = geschw_ausl.addScatterLayer(
+            geschw_ausl.addScatterLayer(
                 (double[])collision_v6.ToArray(typeof(double)),
                 (double[])collision_tk6.ToArray(typeof(double)),
                 (string)this.Chartlabel["COLLNAME_7"],
@@ -279,7 +276,7 @@ namespace Charts
                 colors["KOLLFARBE_7"],
                 colors["KOLLFARBE_7"]);
 
-            var speed_deflection_col_1 = geschw_ausl.addScatterLayer(
+            geschw_ausl.addScatterLayer(
                 (double[])collision_v5.ToArray(typeof(double)),
                 (double[])collision_tk5.ToArray(typeof(double)),
                 (string)this.Chartlabel["COLLNAME_6"],
@@ -287,7 +284,7 @@ namespace Charts
                 colors["KOLLFARBE_6"],
                 colors["KOLLFARBE_6"]);
 
-            var speed_deflection_col_2 = geschw_ausl.addScatterLayer(
+            geschw_ausl.addScatterLayer(
                 (double[])collision_v4.ToArray(typeof(double)),
                 (double[])collision_tk4.ToArray(typeof(double)),
                 (string)this.Chartlabel["COLLNAME_5"],
@@ -295,7 +292,7 @@ namespace Charts
                 colors["KOLLFARBE_5"],
                 colors["KOLLFARBE_5"]);
 
-            var speed_deflection_col_3 = geschw_ausl.addScatterLayer(
+            geschw_ausl.addScatterLayer(
                 (double[])collision_v3.ToArray(typeof(double)),
                 (double[])collision_tk3.ToArray(typeof(double)),
                 (string)this.Chartlabel["COLLNAME_4"],
@@ -303,7 +300,7 @@ namespace Charts
                 colors["KOLLFARBE_4"],
                 colors["KOLLFARBE_4"]);
 
-            var speed_deflection_col_4 = geschw_ausl.addScatterLayer(
+            geschw_ausl.addScatterLayer(
                 (double[])collision_v2.ToArray(typeof(double)),
                 (double[])collision_tk2.ToArray(typeof(double)),
                 (string)this.Chartlabel["COLLNAME_3"],
@@ -311,7 +308,7 @@ namespace Charts
                 colors["KOLLFARBE_3"],
                 colors["KOLLFARBE_3"]);
 
-            var speed_deflection_col_5 = geschw_ausl.addScatterLayer(
+            geschw_ausl.addScatterLayer(
                 (double[])collision_v1.ToArray(typeof(double)),
                 (double[])collision_tk1.ToArray(typeof(double)),
                 (string)this.Chartlabel["COLLNAME_2"],
@@ -319,7 +316,7 @@ namespace Charts
                 colors["KOLLFARBE_2"],
                 colors["KOLLFARBE_2"]);
 
-            var speed_deflection_col_6 = geschw_ausl.addScatterLayer(
+            geschw_ausl.addScatterLayer(
                 (double[])collision_v0.ToArray(typeof(double)),
                 (double[])collision_tk0.ToArray(typeof(double)),
                 (string)this.Chartlabel["COLLNAME_1"],
@@ -337,12 +334,11 @@ namespace Charts
 
 
             /* Combine the charts into a MultiChart */
-            var chartsize_multi = new Chartsize_pos { x = CHARTSIZE_ALL.x, y = CHARTSIZE_ALL.y };
 
 
 
 
-            var c_multi = new MultiChart(chartsize_multi.x, chartsize_multi.y);
+            var c_multi = new MultiChart(CHARTSIZE_ALL.x, CHARTSIZE_ALL.y);
 
             c_multi.setBorder(this.colors["BORDER"]);
             c_multi.addTitle((string)this.Chartlabel["Title"], "normal");

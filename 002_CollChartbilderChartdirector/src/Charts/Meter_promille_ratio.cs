@@ -14,9 +14,9 @@ namespace Charts
         {
             Chartsize.x = 157;
             Chartsize.y = 141;
-            int bg_small = 100;
+            int meterRadius = 100;
             var meter = new AngularMeter(Chartsize.x, Chartsize.y, Chart.silverColor(), colors["BLACK"], -2);
-            meter.setMeter(15, Chartsize.y - 15, bg_small, 90, 0);
+            meter.setMeter(15, Chartsize.y - 15, meterRadius, 90, 0);
 
             // create title for Angular meter
             meter.addText(35, 75, this.Chartlabel["ppc_short"] as string, "Arial Bold", 10, Chart.TextColor, Chart.Center);
@@ -27,7 +27,7 @@ namespace Charts
 
             meter.setScale2(0, 1, labels);
             meter.setLabelPos(false, 3);
-            meter.setLabelStyle("Arial", (double) 8.0f);
+            meter.setLabelStyle("Arial", 8.0);
             /* Add a low risk zone and a high risk zone to the meter */
             meter.addZone(0, 0.4, colors["GREEN"], colors["DARKER_GREY"]);
             meter.addZone(0.4, 1, colors["METER_RED"], colors["DARKER_GREY"]);
@@ -53,10 +53,10 @@ namespace Charts
         {
             var winChartViewer = new ChartDirector.WinChartViewer();
             var Chartlabel = new Hashtable {  };
-            var quartile = new System.Globalization.CultureInfo("de-DE");
+            var culture = new System.Globalization.CultureInfo("de-DE");
             double value = 12;
 
-            var sut = new Meter_promille_ratio(winChartViewer, Chartlabel, quartile, value);
+            var sut = new Meter_promille_ratio(winChartViewer, Chartlabel, culture, value);
 
             Assert.AreInstancesOfType<Meter_promille_ratio>(typeof(Meter_promille_ratio), new List<Meter_promille_ratio>{ sut });
         }

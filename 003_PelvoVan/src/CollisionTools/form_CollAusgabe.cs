@@ -70,7 +70,7 @@ namespace CollisionTools
         }
 
 
-        private void button1_Click(object sender, EventArgs e)
+        private void btn_close_Click(object sender, EventArgs e)
         {
             this.Close();
         }
@@ -125,7 +125,7 @@ namespace CollisionTools
             this.lbl_tkid = new System.Windows.Forms.Label();
             this.tb_sensor = new System.Windows.Forms.TextBox();
             this.lbl_sensortype = new System.Windows.Forms.Label();
-            this.groupBox6 = new System.Windows.Forms.GroupBox();
+            this.gb_colltype = new System.Windows.Forms.GroupBox();
             this.panel_CollColor = new System.Windows.Forms.Panel();
             this.lbl_colltype = new System.Windows.Forms.Label();
             this.gb_time = new System.Windows.Forms.GroupBox();
@@ -138,7 +138,7 @@ namespace CollisionTools
             this.gb_defl.SuspendLayout();
             this.gb_status.SuspendLayout();
             this.gb_tkid.SuspendLayout();
-            this.groupBox6.SuspendLayout();
+            this.gb_colltype.SuspendLayout();
             this.gb_time.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -150,7 +150,7 @@ namespace CollisionTools
             this.btn_close.TabIndex = 0;
             this.btn_close.Text = "Close";
             this.btn_close.UseVisualStyleBackColor = true;
-            this.btn_close.Click += new System.EventHandler(this.button1_Click);
+            this.btn_close.Click += new System.EventHandler(this.btn_close_Click);
             // 
             // tb_status
             // 
@@ -405,16 +405,16 @@ namespace CollisionTools
             this.lbl_sensortype.Text = "sensor";
             this.lbl_sensortype.Visible = false;
             // 
-            // groupBox6
+            // gb_colltype
             // 
-            this.groupBox6.Controls.Add(this.panel_CollColor);
-            this.groupBox6.Controls.Add(this.lbl_colltype);
-            this.groupBox6.Location = new System.Drawing.Point(27, 311);
-            this.groupBox6.Name = "groupBox6";
-            this.groupBox6.Size = new System.Drawing.Size(443, 40);
-            this.groupBox6.TabIndex = 7;
-            this.groupBox6.TabStop = false;
-            this.groupBox6.Text = "kolltyp";
+            this.gb_colltype.Controls.Add(this.panel_CollColor);
+            this.gb_colltype.Controls.Add(this.lbl_colltype);
+            this.gb_colltype.Location = new System.Drawing.Point(27, 311);
+            this.gb_colltype.Name = "gb_colltype";
+            this.gb_colltype.Size = new System.Drawing.Size(443, 40);
+            this.gb_colltype.TabIndex = 7;
+            this.gb_colltype.TabStop = false;
+            this.gb_colltype.Text = "kolltyp";
             // 
             // panel_CollColor
             // 
@@ -484,7 +484,7 @@ namespace CollisionTools
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(489, 455);
             this.Controls.Add(this.gb_time);
-            this.Controls.Add(this.groupBox6);
+            this.Controls.Add(this.gb_colltype);
             this.Controls.Add(this.gb_tkid);
             this.Controls.Add(this.gb_status);
             this.Controls.Add(this.gb_defl);
@@ -504,8 +504,8 @@ namespace CollisionTools
             this.gb_status.PerformLayout();
             this.gb_tkid.ResumeLayout(false);
             this.gb_tkid.PerformLayout();
-            this.groupBox6.ResumeLayout(false);
-            this.groupBox6.PerformLayout();
+            this.gb_colltype.ResumeLayout(false);
+            this.gb_colltype.PerformLayout();
             this.gb_time.ResumeLayout(false);
             this.gb_time.PerformLayout();
             this.ResumeLayout(false);
@@ -543,7 +543,7 @@ namespace CollisionTools
         private Label lbl_tkid;
         private TextBox tb_sensor;
         private Label lbl_sensortype;
-        private GroupBox groupBox6;
+        private GroupBox gb_colltype;
         private Label lbl_colltype;
         private GroupBox gb_time;
         private TextBox tb_time;

@@ -27,7 +27,7 @@ namespace ComClientConnectionApp
         {
             this.log = log;
             Sernr = sernr;
-            FileLogger lll = new FileLogger(LogType.LOGGING, Tools.datapath());
+            new FileLogger(LogType.LOGGING, Tools.datapath());
         }
 
         public string Upload_URI()
@@ -43,8 +43,7 @@ namespace ComClientConnectionApp
         public static string CreateXMLTimestamp(DateTime datetime)
         {
             string pattern = "yyyy'-'MM'-'dd'T'HH':'mm':'ss.fff";
-            string sqlDateTime = datetime.ToString(pattern);
-            return sqlDateTime;
+            return datetime.ToString(pattern);
         }
 
         public bool WriteDataToDatabase()
@@ -216,7 +215,6 @@ namespace ComClientConnectionApp
         public override string UploadString()
         {
             StringBuilder upload = new StringBuilder();
-            CultureInfo culture = new CultureInfo("en-US");
             upload.Append("{");
             upload.Append("\"obdCollisionData\":");
             upload.Append("{");

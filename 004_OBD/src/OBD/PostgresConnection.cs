@@ -53,7 +53,7 @@ namespace DataBaseApp
             }
             catch (Exception e)
             {
-                String message = string.Format("Problem bei Postgres connection: {0}", e.Message.ToString());
+                String message = string.Format("Problem bei Postgres connection: {0}", e.Message);
                 throw new ApplicationException(message, e);
             }
  
@@ -62,7 +62,7 @@ namespace DataBaseApp
         public void get_clientdata()
         {
             DataSet ds = new DataSet();
-            DataTable dt = new DataTable();
+            DataTable dt;
 
             string sql = "SELECT * FROM clientdata;";
 
@@ -163,16 +163,14 @@ namespace DataBaseApp
             FileLogger Log = new FileLogger(LogType.LOGGING, Tools.datapath());
 
             Log.append("writeCollisions started", LogType.LOGGING);
-            Collision c;
-            foreach (object obj in collist)
+            foreach (Collision c in collist)
             {
-                c = (Collision)obj;
 
                 // Eintrag ist noch nicht vorhanden: --> importieren
-                if (alreadyimported.Contains(c.start) == false)
+                if (!alreadyimported.Contains(c.start))
                 {
                     DataSet ds = new DataSet();
-                    DataTable dt = new DataTable();
+                    DataTable dt;
                     string sql = c.pgSQLExists();
 
                     NpgsqlDataAdapter da = new NpgsqlDataAdapter(sql, conn);
@@ -212,7 +210,7 @@ namespace DataBaseApp
 
             Log.append("WriteMaintenancedata started", LogType.LOGGING);
             DataSet ds = new DataSet();
-            DataTable dt = new DataTable();
+            DataTable dt;
             string sql = cmm.pgSQLExists();
 
             NpgsqlDataAdapter da = new NpgsqlDataAdapter(sql, conn);
@@ -257,14 +255,14 @@ namespace DataBaseApp
             FileLogger Log = new FileLogger(LogType.LOGGING, clogpath);
             Log.append("writeTemperatur started", LogType.LOGGING);
             int cnt = 0;
-            string slot;
+            string sqlExists;
             foreach (DateTime date in cmm.TemperaturData.TempDataList.Keys)
             {
-                if (alreadyimported.Contains(date) == false)
+                if (!alreadyimported.Contains(date))
                 {
                     cnt++;
                     string t_date = Tools.CreatePGTimestamp(date);
-                    int n = 0;
+                    int slot = 0;
                     if ((cnt % 100) == 0)
                     {
                         Log.append(string.Format("check/import temperaturedata {0}/{1}  temptime= {2}",
@@ -273,17 +271,17 @@ namespace DataBaseApp
                     }
                     foreach (double element in cmm.TemperaturData.TempDataList[date])
                     {
-                        if (element != 1.7e+308)
+                        if (element != TemperaturData.CHARTNOVALUE)
                         {
-                            n = n + 1;
-                            slot = string.Format("select count (sernr) from t_temperatur where sernr = @sernr  and tstamp = timestamp '{0}' and slot = {1}",
+                            slot = slot + 1;
+                            sqlExists = string.Format("select count (sernr) from t_temperatur where sernr = @sernr  and tstamp = timestamp '{0}' and slot = {1}",
                            t_date,
-                           n);
+                           slot);
 
                             DataSet ds = new DataSet();
-                            DataTable dt = new DataTable();
+                            DataTable dt;
 
-                            NpgsqlDataAdapter da = new NpgsqlDataAdapter(slot, conn);
+                            NpgsqlDataAdapter da = new NpgsqlDataAdapter(sqlExists, conn);
                             da.SelectCommand.Parameters.AddWithValue("sernr", cmm.ltdata.sernr);
                             da.Fill(ds);
                             if (ds.Tables.Count > 0)
@@ -300,7 +298,7 @@ namespace DataBaseApp
                                             string insert =
                                                 string.Format("INSERT INTO t_temperatur(sernr, messwert, slot, tstamp) VALUES (@sernr, {0}, {1}, timestamp '{2}')",
                             element.ToString("F3", culture),
-                            n,
+                            slot,
                             t_date);
 
 
