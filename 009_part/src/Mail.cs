@@ -44,8 +44,7 @@ namespace WorkFlowApp
         }
         void CreateMail()
         {
-            MailMessage mailMessage;
-            mailMessage = new MailMessage();
+            MailMessage mailMessage = new MailMessage();
             mailMessage.From = MailSendFrom;
             mailMessage.To.Add(MailSendTo);
             mailMessage.Subject = Subject;

@@ -123,8 +123,7 @@ namespace FileData
         /// </summary>
         public string pgSQLExists()
         {
-            string sql = string.Format("SELECT count (sernr) FROM clientdata where sernr = '{0}' ", SqlEscape(ltdata.sernr));
-            return sql;
+            return string.Format("SELECT count (sernr) FROM clientdata where sernr = '{0}' ", SqlEscape(ltdata.sernr));
 
         }
 
@@ -148,10 +147,10 @@ namespace FileData
             d.Add("von", string.Format("timestamp '{0}'", Tools.CreateXMLTimestamp(LastMaintenance)));
             d.Add("bis", string.Format("timestamp '{0}'", Tools.CreateXMLTimestamp(DateTime.Now)));
 
-            d.Add("xyz", (((ltdata.DriveDistance)[0] + (ltdata.DriveDistance)[1] + (ltdata.DriveDistance)[2])).ToString("F3", ci_us));
-            d.Add("x", ((ltdata.DriveDistance)[0]).ToString("F3", ci_us));
-            d.Add("y", ((ltdata.DriveDistance)[1]).ToString("F3", ci_us));
-            d.Add("z", ((ltdata.DriveDistance)[2]).ToString("F3", ci_us));
+            d.Add("xyz", ((ltdata.DriveDistance[0] + ltdata.DriveDistance[1] + ltdata.DriveDistance[2])).ToString("F3", ci_us));
+            d.Add("x", (ltdata.DriveDistance[0]).ToString("F3", ci_us));
+            d.Add("y", (ltdata.DriveDistance[1]).ToString("F3", ci_us));
+            d.Add("z", (ltdata.DriveDistance[2]).ToString("F3", ci_us));
             if (ltdata.probings != null)
                 d.Add("probings", ltdata.probings.Value.ToString());
             d.Add("status", Status.ToString("F3",ci_us));
@@ -201,40 +200,40 @@ namespace FileData
         /// <returns></returns>
         public int readkoll_fromFileText(string ftext, string sernr)
         {
-            string pattern1 = "d050.*Start"; //d050 
-            string pattern2 = "d050.*End"; //Ende
-            string pattern3 = "Kollision schaltend"; //Kollision
+            string startPattern = "d050.*Start"; //d050 
+            string endPattern = "d050.*End"; //Ende
+            string switchingPattern = "Kollision schaltend"; //Kollision
             char[] splitchar = { '\n' };
             int count = 0;
             bool KollStart = false;
             StringBuilder bld = new StringBuilder();
             foreach (string l in ftext.Split(splitchar))
             {
-                if (Regex.IsMatch(l, pattern1, RegexOptions.IgnoreCase))
+                if (Regex.IsMatch(l, startPattern, RegexOptions.IgnoreCase))
                 {
                     count++;
                     KollStart = true;
                 }
                 if (KollStart) { bld.AppendLine(l); }
-                if (Regex.IsMatch(l, pattern2, RegexOptions.IgnoreCase))
+                if (Regex.IsMatch(l, endPattern, RegexOptions.IgnoreCase))
                 {
                     KollStart = false;
                     try
                     {
-                        Collision dummy = new Collision(bld.ToString(), CollVMax, sernr);
-                        CollList.Add(dummy);
+                        Collision collision = new Collision(bld.ToString(), CollVMax, sernr);
+                        CollList.Add(collision);
                     }
                     catch (Exception ex)
                     {
-                        log.append(string.Format("Error on reading Collisiondata ErrMsg='{0}'", ex.Message.ToString()), LogType.ERROR);
+                        log.append(string.Format("Error on reading Collisiondata ErrMsg='{0}'", ex.Message), LogType.ERROR);
                     }
                     bld.Remove(0, bld.Length);
                 }
-                if (Regex.IsMatch(l, pattern3, RegexOptions.IgnoreCase))
+                if (Regex.IsMatch(l, switchingPattern, RegexOptions.IgnoreCase))
                 {
                     count++;
-                    Collision dummy = new Collision(l, CollVMax, sernr);
-                    CollList.Add(dummy);
+                    Collision collision = new Collision(l, CollVMax, sernr);
+                    CollList.Add(collision);
                 }
             }
             sortColllist();
@@ -260,8 +259,6 @@ namespace FileData
         }
 
     }
-    // Definiert das Parsing der Daten, mit der die gelernt Parameter belegt werden sollen
-    // Parsing type zeigt eindeutig auf, welches data-Umwandlungsschema verwendet werden soll
     /// <summary>
     /// Definiert das Parsing der Daten, mit der die gelernt Parameter belegt werden sollen
     /// Parsing type zeigt eindeutig auf, welches data-Umwandlungsschema verwendet werden soll

@@ -16,25 +16,25 @@ namespace FileData
 				string LineData = InLine.Trim(); // remove leading and trailling spaces
 				LineData = ltdata.RemoveDoubleSpaceCharacters(LineData);
 				char[] delimiter = {','};
-				int count = LineData.Split(delimiter).Length;
-				int count2 = 0;
+				int fieldCount = LineData.Split(delimiter).Length;
+				int wordCount = 0;
 				string xstring = "";
 				switch (NumbOfCoordinates)
 				{
 					case NumbOfCoordinatesType.THREE: 
-						z = ltdata.parsedouble(LineData.Split(delimiter)[count-1]);
-						y = ltdata.parsedouble(LineData.Split(delimiter)[count-2]);
-						count2 = LineData.Split(delimiter)[count-3].Split(new char[]{' '}).Length;
-						xstring = LineData.Split(delimiter)[count-3].Split(new char[]{' '})[count2-1];
+						z = ltdata.parsedouble(LineData.Split(delimiter)[fieldCount-1]);
+						y = ltdata.parsedouble(LineData.Split(delimiter)[fieldCount-2]);
+						wordCount = LineData.Split(delimiter)[fieldCount-3].Split(new char[]{' '}).Length;
+						xstring = LineData.Split(delimiter)[fieldCount-3].Split(new char[]{' '})[wordCount-1];
 						x = ltdata.parsedouble(xstring);
 						break;
 
 					case NumbOfCoordinatesType.FOUR: 
-						alpha = ltdata.parsedouble(LineData.Split(delimiter)[count-1]);
-						z = ltdata.parsedouble(LineData.Split(delimiter)[count-2]);
-						y = ltdata.parsedouble(LineData.Split(delimiter)[count-3]);
-						count2 = LineData.Split(delimiter)[count-4].Split(new char[]{' '}).Length;
-						xstring = LineData.Split(delimiter)[count-4].Split(new char[]{' '})[count2-1];
+						alpha = ltdata.parsedouble(LineData.Split(delimiter)[fieldCount-1]);
+						z = ltdata.parsedouble(LineData.Split(delimiter)[fieldCount-2]);
+						y = ltdata.parsedouble(LineData.Split(delimiter)[fieldCount-3]);
+						wordCount = LineData.Split(delimiter)[fieldCount-4].Split(new char[]{' '}).Length;
+						xstring = LineData.Split(delimiter)[fieldCount-4].Split(new char[]{' '})[wordCount-1];
 						x = ltdata.parsedouble(xstring);
 						break;
 				}

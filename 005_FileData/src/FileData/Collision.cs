@@ -95,8 +95,7 @@ namespace FileData
       CollType = CollTypeType.PROBEHEAD;
       String RegExTrigger;
       String RegExTrigger_TK = "d056";
-      String RDS;
-      RDS = "Kollision schaltend";
+      String RegExTrigger_RDS = "Kollision schaltend";
 
       foreach (String tkLine in this.rawtxt.Split(split))
       {
@@ -104,11 +103,11 @@ namespace FileData
         {
           // gefunden
 
-          CollCoordinate coordinates_Went_To = this.Read_Errorline_Coordinates(tkLine, NumbOfCoordinatesType.THREE);
-          tkx = coordinates_Went_To.x;
-          tky = coordinates_Went_To.y;
-          tkz = coordinates_Went_To.z;
-          tkv = Math.Sqrt(coordinates_Went_To.x * coordinates_Went_To.x + coordinates_Went_To.y * coordinates_Went_To.y + coordinates_Went_To.z * coordinates_Went_To.z); // Wurzel (x²+y²+z²)
+          CollCoordinate deflection = this.Read_Errorline_Coordinates(tkLine, NumbOfCoordinatesType.THREE);
+          tkx = deflection.x;
+          tky = deflection.y;
+          tkz = deflection.z;
+          tkv = Math.Sqrt(deflection.x * deflection.x + deflection.y * deflection.y + deflection.z * deflection.z); // Wurzel (x²+y²+z²)
           break;
         }
 
@@ -119,14 +118,14 @@ namespace FileData
         if (System.Text.RegularExpressions.Regex.IsMatch(line, RegExTrigger, System.Text.RegularExpressions.RegexOptions.IgnoreCase)) // Regulärer Ausdruck 1.Parameter, der zu suchende string, 2.Ignore Case
         {
           // gefunden
-          CollCoordinate coordinates_Went_To = this.Read_Errorline_Coordinates(line, NumbOfCoordinatesType.FOUR);
+          CollCoordinate velocity = this.Read_Errorline_Coordinates(line, NumbOfCoordinatesType.FOUR);
 
-          if (this.collvmax >= coordinates_Went_To.max())
+          if (this.collvmax >= velocity.max())
           {
-            vx = coordinates_Went_To.x;
-            vy = coordinates_Went_To.y;
-            vz = coordinates_Went_To.z;
-            vges = Math.Sqrt(coordinates_Went_To.x * coordinates_Went_To.x + coordinates_Went_To.y * coordinates_Went_To.y + coordinates_Went_To.z * coordinates_Went_To.z); // ergänzt 27.1.10
+            vx = velocity.x;
+            vy = velocity.y;
+            vz = velocity.z;
+            vges = Math.Sqrt(velocity.x * velocity.x + velocity.y * velocity.y + velocity.z * velocity.z); // ergänzt 27.1.10
           }
 
           break;
@@ -146,8 +145,7 @@ namespace FileData
           line_modified = ltdata.RemoveDoubleSpaceCharacters(line_modified); // Entferne doppelte Leerzeichen
 
           char[] space = { ' ' };
-          String result = "";
-          result = line_modified.Split(space)[line_modified.Split(space).Length - 1];
+          String result = line_modified.Split(space)[line_modified.Split(space).Length - 1];
           result = result.Replace('.', ',');
 
           this.status = result;
@@ -173,16 +171,15 @@ namespace FileData
           String line_modified = line.Trim();
           line_modified = ltdata.RemoveDoubleSpaceCharacters(line_modified); // Entferne doppelte Leerzeichen
 
-          char[] space = { '-' };
-          String result = "";
-          result = line_modified.Split(space)[line_modified.Split(space).Length - 1];
+          char[] dash = { '-' };
+          String result = line_modified.Split(dash)[line_modified.Split(dash).Length - 1];
           result = result.Replace('.', ',');
           this.Koll_ausloeser = result;
           break;
         }
       }
 
-      #endregion Kollgrund
+      #endregion Koll_Grund
 
 
       #region Sensornummer ProbenHolderId
@@ -208,7 +205,7 @@ namespace FileData
 
         }
       }
-      #endregion Sensornummer PHID und ProbenHolderId
+      #endregion Sensornummer ProbenHolderId
 
       #region Posx Posy Posz
       // <Posx> <..>
@@ -219,30 +216,30 @@ namespace FileData
         if (System.Text.RegularExpressions.Regex.IsMatch(line, RegExTrigger, System.Text.RegularExpressions.RegexOptions.IgnoreCase)) // Regulärer Ausdruck 1.Parameter, der zu suchende string, 2.Ignore Case
         {
           // gefunden
-          CollCoordinate coordinates_Went_To = this.Read_Errorline_Coordinates(line, NumbOfCoordinatesType.FOUR);
-          posx = coordinates_Went_To.x;
-          posy = coordinates_Went_To.y;
-          posz = coordinates_Went_To.z;
-          posa = coordinates_Went_To.alpha;
+          CollCoordinate position = this.Read_Errorline_Coordinates(line, NumbOfCoordinatesType.FOUR);
+          posx = position.x;
+          posy = position.y;
+          posz = position.z;
+          posa = position.alpha;
 
           break;
         }
       }
-      #endregion PosZ
+      #endregion Posx Posy Posz
 
       #region IstRDS
       // <RDS>
 
       foreach (String line in this.rawtxt.Split(split))
       {
-        if (Regex.IsMatch(line, RDS, RegexOptions.IgnoreCase))
+        if (Regex.IsMatch(line, RegExTrigger_RDS, RegexOptions.IgnoreCase))
         {
           this.CollType = CollTypeType.RDS;
           this.PHID = "RDS/DSE";
           break;
         }
       }
-      #endregion StarterText
+      #endregion IstRDS
       }
 
       get_kollgrund();
@@ -250,9 +247,7 @@ namespace FileData
 
     private CollCoordinate Read_Errorline_Coordinates(String line, NumbOfCoordinatesType NumbOfCoordinates)
     {
-      CollCoordinate newCC = new CollCoordinate(line, NumbOfCoordinates);
-
-      return newCC;
+      return new CollCoordinate(line, NumbOfCoordinates);
     }
     
     public void Ausgabe()
@@ -455,7 +450,7 @@ namespace FileData
       if (this.tkx != null) dict.Add("tkx", this.tkx.Value.ToString("F3", en));
       if (this.tky != null) dict.Add("tky", this.tky.Value.ToString("F3", en));
       if (this.tkz != null) dict.Add("tkz", this.tkz.Value.ToString("F3", en));
-      if (this.tkv != null) dict.Add("tkv", this.tkv != null ? this.tkv.Value.ToString("F3", en) : "");
+      if (this.tkv != null) dict.Add("tkv", this.tkv.Value.ToString("F3", en));
       dict.Add("zugriff", string.Format("'{0}'", SqlText(this.ZugriffTxt)));
       dict.Add("carrier", string.Format("'ID:{0}  SensorId:{1}'  ", SqlText(this.PHID), SqlText(this.SensorID)));
       dict.Add("tstamp", string.Format(" timestamp '{0}' ", GeneralApp.Tools.CreatePGTimestamp(this.start)));
@@ -479,17 +474,15 @@ namespace FileData
 
 
 
-      string sqlstr = string.Format("INSERT INTO kollision {0}    VALUES {1}",sb_cols.ToString(),sb_vals.ToString());
 
-      return sqlstr;
+      return string.Format("INSERT INTO kollision {0}    VALUES {1}",sb_cols.ToString(),sb_vals.ToString());
     }
 
     public String pgSQLExists()
     {
-      string sqlquery = string.Format("SELECT count (sernr) " +
+      return string.Format("SELECT count (sernr) " +
                                       "FROM kollision where sernr = '{0}' and tstamp = timestamp '{1}'",
                                       SqlText(this.sernr), GeneralApp.Tools.CreatePGTimestamp(this.start));
-      return sqlquery;
     }
 
   }

@@ -26,12 +26,11 @@ namespace FileData
             Vmax = new ParamValue();
             Acceleration = new ParamValue();
             StreamReader sr = new StreamReader(stream);
-            byte[] b = new byte[stream.Length];
             string ParamStr = sr.ReadToEnd();
             this.rawtxt = ParamStr;
             foreach (string line in ParamStr.Split('\n'))
             {
-                if (Regex.IsMatch(line, this.pat_F1_0, RegexOptions.IgnoreCase)==true)
+                if (Regex.IsMatch(line, this.pat_F1_0, RegexOptions.IgnoreCase))
                 {
                     ParamValue pv = this.readparamline(line);
                     this.Vmax.x = pv.x / 100;
@@ -41,7 +40,7 @@ namespace FileData
                     this.Vmax.s = pv.s / 100;
 
                 }
-                if (Regex.IsMatch(line, this.pat_F1_5, RegexOptions.IgnoreCase)==true)
+                if (Regex.IsMatch(line, this.pat_F1_5, RegexOptions.IgnoreCase))
                 {
                     ParamValue pv = this.readparamline(line);
                     this.Vmax.a = pv.x / 100;
@@ -52,7 +51,7 @@ namespace FileData
 
                 }
 
-                if (Regex.IsMatch(line, this.pat_F14_0, RegexOptions.IgnoreCase) == true)
+                if (Regex.IsMatch(line, this.pat_F14_0, RegexOptions.IgnoreCase))
                 {
                     ParamValue pv = this.readparamline(line);
                     this.Acceleration.x = pv.x / 100;
@@ -63,7 +62,7 @@ namespace FileData
 
                 }
 
-                if (Regex.IsMatch(line, this.pat_F14_5, RegexOptions.IgnoreCase) == true)
+                if (Regex.IsMatch(line, this.pat_F14_5, RegexOptions.IgnoreCase))
                 {
                     ParamValue pv = this.readparamline(line);
                     this.Acceleration.a = pv.x / 100;
@@ -83,39 +82,39 @@ namespace FileData
         private ParamValue readparamline(string line)
         {
             ParamValue erg = new ParamValue() ;
-            string zw1 = line.Trim();
-            char[] c = new char[] { '=' };
-            char[] c1 = new char[] { ',' };
-            zw1 = zw1.Split(c)[1];
-            if (zw1.Split(c1).Length >= 1)
+            string values = line.Trim();
+            char[] equalsSign = new char[] { '=' };
+            char[] comma = new char[] { ',' };
+            values = values.Split(equalsSign)[1];
+            if (values.Split(comma).Length >= 1)
             {
-                string zw2 = zw1.Split(c1)[0];
-                zw2 = ltdata.RemoveDoubleSpaceCharacters(zw2);
-                erg.x = ltdata.parsedouble(zw2);
+                string field = values.Split(comma)[0];
+                field = ltdata.RemoveDoubleSpaceCharacters(field);
+                erg.x = ltdata.parsedouble(field);
             }
-            if (zw1.Split(c1).Length >= 2)
+            if (values.Split(comma).Length >= 2)
             {
-                string zw2 = zw1.Split(c1)[1];
-                zw2 = ltdata.RemoveDoubleSpaceCharacters(zw2);
-                erg.y = ltdata.parsedouble(zw2);
+                string field = values.Split(comma)[1];
+                field = ltdata.RemoveDoubleSpaceCharacters(field);
+                erg.y = ltdata.parsedouble(field);
             }
-            if (zw1.Split(c1).Length >= 3)
+            if (values.Split(comma).Length >= 3)
             {
-                string zw2 = zw1.Split(c1)[2];
-                zw2 = ltdata.RemoveDoubleSpaceCharacters(zw2);
-                erg.z = ltdata.parsedouble(zw2);
+                string field = values.Split(comma)[2];
+                field = ltdata.RemoveDoubleSpaceCharacters(field);
+                erg.z = ltdata.parsedouble(field);
             }
-            if (zw1.Split(c1).Length >= 4)
+            if (values.Split(comma).Length >= 4)
             {
-                string zw2 = zw1.Split(c1)[3];
-                zw2 = ltdata.RemoveDoubleSpaceCharacters(zw2);
-                erg.r = ltdata.parsedouble(zw2);
+                string field = values.Split(comma)[3];
+                field = ltdata.RemoveDoubleSpaceCharacters(field);
+                erg.r = ltdata.parsedouble(field);
             }
-            if (zw1.Split(c1).Length >= 5)
+            if (values.Split(comma).Length >= 5)
             {
-                string zw2 = zw1.Split(c1)[4];
-                zw2 = ltdata.RemoveDoubleSpaceCharacters(zw2);
-                erg.s = ltdata.parsedouble(zw2);
+                string field = values.Split(comma)[4];
+                field = ltdata.RemoveDoubleSpaceCharacters(field);
+                erg.s = ltdata.parsedouble(field);
             }
 
 
@@ -144,10 +143,6 @@ namespace FileData
 
         public Int32? max()
         {
-            List<double?> vals = new List<double?>();
-            vals.Add(x);
-            vals.Add(y);
-            vals.Add(z);
  
 
             double? erg = this.x;
@@ -194,7 +189,7 @@ namespace FileData
         [csUnit.Test]
         public void constructor()
         {
-            string temppath = Path.Combine(Path.GetTempPath(), Path.GetTempFileName());
+            string temppath = Path.GetTempFileName();
             TextWriter tw = new StreamWriter(temppath);
             tw.Write("blabla");
             tw.Close();

@@ -12,21 +12,19 @@ namespace FileData
         [csUnit.Test]
         public void constructor()
         {
-            string dataline;
-            dataline = "12.07.07,16:02:17,506337  d054, cmm position  -  +292.1616, -778.4796, -437.3926,         +.0";
-            FileData.CollCoordinate a = new CollCoordinate(dataline, NumbOfCoordinatesType.FOUR);
+            string dataline = "12.07.07,16:02:17,506337  d054, cmm position  -  +292.1616, -778.4796, -437.3926,         +.0";
+            FileData.CollCoordinate coordinate = new CollCoordinate(dataline, NumbOfCoordinatesType.FOUR);
 
-            List<CollCoordinate>  b = new List<CollCoordinate>();
-            b.Add(a);
-            csUnit.Assert.AreInstancesOfType(typeof(CollCoordinate), b);
+            List<CollCoordinate>  list = new List<CollCoordinate>();
+            list.Add(coordinate);
+            csUnit.Assert.AreInstancesOfType(typeof(CollCoordinate), list);
         }
 
         [csUnit.Ignore("contradicts ltdata_tests.parsedouble, which reads +292.1616 as 292.1616, not cut to 292.161")]
         [csUnit.Test]
         public void readvalues()
         {
-            string dataline;
-            dataline = "12.07.07,16:02:17,506337  d054, cmm position  -  +292.1616, -778.4796, -437.3926,         +.0";
+            string dataline = "12.07.07,16:02:17,506337  d054, cmm position  -  +292.1616, -778.4796, -437.3926,         +.0";
             CollCoordinate dl = new CollCoordinate(dataline, NumbOfCoordinatesType.FOUR);
             csUnit.Assert.Equals(292.161, dl.x);
             csUnit.Assert.Equals(-778.479, dl.y );
@@ -118,7 +116,7 @@ namespace FileData
                     temp = parseTemperatureListFromEntry(dataline);
                     if (temp != null)
                     {
-                        if (IsInSameHour(ThisDT, LastDT) == true)
+                        if (IsInSameHour(ThisDT, LastDT))
                         {
                             lastentries.addline(temp);
                         }
@@ -174,14 +172,12 @@ namespace FileData
 
         private double[] parseTemperatureListFromEntry(string dataline)
         {
-            double[] erg;
             int i;
             string zw;
             string[] zws;
             List<double> zwl;
-            string zdou;
             double ddou;
-            if (dataline.Contains("temp :") == true)
+            if (dataline.Contains("temp :"))
             {
                 i = dataline.IndexOf("temp :");
                 zw = dataline.Substring(i + 6, dataline.Length - i - 6);
@@ -193,12 +189,10 @@ namespace FileData
                 
                 foreach (string zs in zws)
                 {
-                    zdou = zs;
-                    ddou = CHARTNOVALUE;
                     try
                     {
                          
-                        ddou = ltdata.parsedouble(zdou);
+                        ddou = ltdata.parsedouble(zs);
                         zwl.Add(ddou);
 
                     }
@@ -206,8 +200,7 @@ namespace FileData
                     {
                     }
                 }
-                erg = zwl.ToArray();
-                return erg;
+                return zwl.ToArray();
             }
             else return null;
 
@@ -215,9 +208,8 @@ namespace FileData
 
         private DateTime parseDTfromentry(string dataline)
         {
-            DateTime erg = new DateTime(1900, 1, 1);
+            DateTime noDate = new DateTime(1900, 1, 1);
             DateTime dateval;
-            dateval = new DateTime();
             string datestring;
             int day;
             int month;
@@ -225,10 +217,10 @@ namespace FileData
             int hour;
             int min;
             int sec;
-            int mod;
+            int millisecond;
 
 
-            if (dataline.Contains("temp")==true)
+            if (dataline.Contains("temp"))
             {
                 try
                 {
@@ -249,18 +241,18 @@ namespace FileData
                     hour = int.Parse(datestring.Split(',')[1].Split(':')[0]);
                     min = int.Parse(datestring.Split(',')[1].Split(':')[1]);
                     sec = int.Parse(datestring.Split(',')[1].Split(':')[2]);
-                    mod = int.Parse(datestring.Split(',')[2]);
-                    dateval = new DateTime(year, month, day, hour, min, sec, mod);
+                    millisecond = int.Parse(datestring.Split(',')[2]);
+                    dateval = new DateTime(year, month, day, hour, min, sec, millisecond);
 
                 }
                 catch (Exception)
                 {
-                    dateval = erg;
+                    dateval = noDate;
                 }
             }
             else
             {
-                    dateval = erg;
+                    dateval = noDate;
             }
             return dateval;
 
@@ -275,10 +267,10 @@ namespace FileData
                 double[] t = this.TempDataList[dt];
                 foreach (Double d in t)
                 {
-                    if(new C99NullTemp().IsNotNullVal(d) == true)
+                    if(new C99NullTemp().IsNotNullVal(d))
                     {
                         string zwstr = string.Format("T_{0}", i);
-                        if (erg.Contains(zwstr) == false)
+                        if (!erg.Contains(zwstr))
                         {
                             erg.Add(zwstr);
                         }
@@ -305,7 +297,7 @@ namespace FileData
             }
             while (DiffDT < dtmax)
             {
-                if (this.TempDataList.Keys.Contains(DiffDT) == false)
+                if (!this.TempDataList.Keys.Contains(DiffDT))
                 {
                     this.TempDataList.Add(DiffDT, temparray);
                 }
@@ -336,9 +328,9 @@ namespace FileData
                     }
                 }
 
-                if(thiscontainsdata == false)
+                if(!thiscontainsdata)
                 {
-                    if (lastcontainsdata == true)
+                    if (lastcontainsdata)
                     {
                         Startarreadt = dt;
                         NoDataArreas.Add(Startarreadt, dt);
@@ -397,7 +389,6 @@ namespace FileData
         {
             this.fill_time_gaps();
             DateTime[] erg= new DateTime[this.TempDataList.Keys.Count];
-            erg.Initialize();
             int i = 0;
             foreach (DateTime dt in this.TempDataList.Keys)
             {

@@ -77,13 +77,13 @@ namespace GeneralApp
         {
             StringBuilder strb = new StringBuilder();
             String tabs = "";
-            if (AddTab == true)
+            if (AddTab)
                 tabs = "             ";
 
             string filename = Path.Combine(Environment.SystemDirectory, "kmgio.dll");
 
             strb.AppendLine(String.Format("{0}------------------------------", tabs));
-            if (File.Exists(filename) == true)
+            if (File.Exists(filename))
             {
                 FileVersionInfo fileinfo = FileVersionInfo.GetVersionInfo(filename);
                 strb.AppendLine(String.Format("{0}Path:'{1}'", tabs, filename));

@@ -33,8 +33,7 @@ namespace GeneralApp
         private string filepathname(DateTime dt)
         {
             String strfilename = String.Format("{0:yyyy_MM_dd}.log", dt);
-            string filepathname = Path.Combine(this.logDirectory, strfilename);
-            return filepathname;
+            return Path.Combine(this.logDirectory, strfilename);
         }
 
         /// <summary>
@@ -56,7 +55,7 @@ namespace GeneralApp
                 DateTime dt = System.DateTime.Now;
                 string filepathname = this.get_filepathname();
 
-                if (File.Exists(filepathname) == false)
+                if (!File.Exists(filepathname))
                 {
                     // Create file if it doesn't exist
                     StreamWriter sw = File.CreateText(filepathname);
@@ -73,7 +72,7 @@ namespace GeneralApp
                 }
                 catch (Exception e)
                 {
-                    Console.WriteLine(e.Message.ToString());
+                    Console.WriteLine(e.Message);
                 }
             }
         }
@@ -88,7 +87,7 @@ namespace GeneralApp
             DateTime dt = System.DateTime.Now;
             string filepathname = this.get_filepathname();
 
-            if (File.Exists(filepathname) == false)
+            if (!File.Exists(filepathname))
             {
                 // Create file if it doesn't exist
                 File.CreateText(filepathname).Close();
@@ -105,7 +104,7 @@ namespace GeneralApp
             }
             catch (Exception e)
             {
-                Console.WriteLine(e.Message.ToString());
+                Console.WriteLine(e.Message);
             }
         }
     }

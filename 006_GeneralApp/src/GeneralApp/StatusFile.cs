@@ -25,7 +25,7 @@ namespace GeneralApp
         {
             this.sernr = sernr;
 
-            if (File.Exists(this.filepathname(DateTime.Now)) == true)
+            if (File.Exists(this.filepathname(DateTime.Now)))
             {
                 File.Delete(this.filepathname(DateTime.Now));
             }
@@ -45,8 +45,7 @@ namespace GeneralApp
         /// </summary>
         private string filepathname(DateTime dt)
         {
-            string filepathname = Path.Combine(this.logDirectory, this.filename(dt));
-            return filepathname;
+            return Path.Combine(this.logDirectory, this.filename(dt));
         }
 
         /// <summary>
@@ -71,8 +70,7 @@ namespace GeneralApp
         /// <param name="message"></param>
         public void append(string message)
         {
-            string filepathname = get_filepathname();
-            StreamWriter sw = new StreamWriter(filepathname, true, Encoding.UTF8);
+            StreamWriter sw = new StreamWriter(get_filepathname(), true, Encoding.UTF8);
             sw.WriteLine(message);
             sw.Flush();
             sw.Close();

@@ -10,7 +10,7 @@ namespace GeneralApp
         /// Data-path 
         /// </summary>
         private static readonly String DataPath = Path.DirectorySeparatorChar == '\\' ? @"c:\zenlelio\obd" : "zenlelio/obd";   // a path without "c:\" elsewhere: Mono reads XML files by URI
-        private const String InIFileName = "Maintenance";
+        private const String IniFileName = "Maintenance";
         private const String LogBookFileName = "CMMLogBook";
 
         /// <summary>
@@ -30,8 +30,7 @@ namespace GeneralApp
         public static string CreateXMLTimestamp(DateTime datetime)
         {
             string format = "yyyy'-'MM'-'dd'T'HH':'mm':'ss";
-            String requestedDate = datetime.ToString(format);
-            return requestedDate;
+            return datetime.ToString(format);
         }
 
         /// <summary>
@@ -42,8 +41,7 @@ namespace GeneralApp
         public static string CreatePGTimestamp(DateTime datetime)
         {
             string format = "yyyy'-'MM'-'dd' 'HH':'mm':'ss'.'fff";
-            String requestedDate = datetime.ToString(format);
-            return requestedDate;
+            return datetime.ToString(format);
         }
 
         /// <summary>
@@ -54,8 +52,7 @@ namespace GeneralApp
         public static string CreatePGTimestamp_DateOnly(DateTime datetime)
         {
             string format = "yyyy'-'MM'-'dd";
-            String requestedDate = datetime.ToString(format);
-            return requestedDate;
+            return datetime.ToString(format);
         }
 
         /// <summary>
@@ -79,7 +76,7 @@ namespace GeneralApp
             char[] charSeparators = new char[] { '.' };
             string strdays = assemblyversion.Split(charSeparators)[2];
             string strsecondsavailable = assemblyversion.Split(charSeparators)[3];
-            String strVersion = "";
+            String strVersion;
 
             DateTime VersionTime = new DateTime(2000, 1, 1);
             VersionTime = VersionTime.AddDays(Double.Parse(strdays));
@@ -104,8 +101,7 @@ namespace GeneralApp
         /// </summary>
         public static string xmlpath_DataHistory()
         {
-            string fulluri = Path.Combine(DataPath, String.Format("{0}.xml", "CMMDataHistory")).ToString();
-            return fulluri;
+            return Path.Combine(DataPath, String.Format("{0}.xml", "CMMDataHistory"));
         }
 
         public static String AppDirectory()
@@ -118,13 +114,12 @@ namespace GeneralApp
         /// </summary>
         public static string xsdpath_DataHistory()
         {
-            string fulluri = Path.Combine(AppDirectory(), String.Format("{0}.xsd", "CMMDataHistory")).ToString();
-            return fulluri;
+            return Path.Combine(AppDirectory(), String.Format("{0}.xsd", "CMMDataHistory"));
         }
 
         public static string inipath()
         {
-            return Path.Combine(DataPath, String.Format("{0}.ini", InIFileName));
+            return Path.Combine(DataPath, String.Format("{0}.ini", IniFileName));
         }
 
         /// <summary>
@@ -132,8 +127,7 @@ namespace GeneralApp
         /// </summary>
         public static string xmlpath_LogBook()
         {
-            string fulluri = Path.Combine(DataPath, String.Format("{0}.xml", LogBookFileName)).ToString();
-            return fulluri;
+            return Path.Combine(DataPath, String.Format("{0}.xml", LogBookFileName));
         }
 
         /// <summary>
@@ -141,8 +135,7 @@ namespace GeneralApp
         /// </summary>
         public static string xsdpath_LogBook()
         {
-            string fulluri = Path.Combine(AppDirectory(), String.Format("{0}.xsd", LogBookFileName)).ToString();
-            return fulluri;
+            return Path.Combine(AppDirectory(), String.Format("{0}.xsd", LogBookFileName));
         }
 
         /// <summary>
@@ -150,8 +143,7 @@ namespace GeneralApp
         /// </summary>
         public static string xmlpath_Maintenance_definition()
         {
-            string fulluri = Path.Combine(DataPath, String.Format("{0}.xml", "Maintenance_definition")).ToString();
-            return fulluri;
+            return Path.Combine(DataPath, String.Format("{0}.xml", "Maintenance_definition"));
         }
 
         /// <summary>
@@ -159,8 +151,7 @@ namespace GeneralApp
         /// </summary>
         public static string xsdpath_Maintenance_definition()
         {
-            string fulluri = Path.Combine(AppDirectory(), String.Format("{0}.xsd", "Maintenance_definition")).ToString();
-            return fulluri;
+            return Path.Combine(AppDirectory(), String.Format("{0}.xsd", "Maintenance_definition"));
         }
 
         /// <summary>
@@ -170,8 +161,7 @@ namespace GeneralApp
         public static LanguageType CurrentLanguage()
         {
             string lang = new IniFile(Tools.inipath()).IniReadValue("culturalsettings", "language");
-            LanguageType enumLang = (LanguageType)Enum.Parse(typeof(LanguageType), lang);
-            return enumLang;
+            return (LanguageType)Enum.Parse(typeof(LanguageType), lang);
         }
     }
 

@@ -209,19 +209,19 @@ namespace GuiTools
                     if (coll.IsCritical() != null)
                         crit = (bool)coll.IsCritical();
 
-                    if (diff == true && crit == true)
+                    if (diff && crit)
                     {
                         collcount_critical_diff++;
                         collcount_critical++;
                     }
-                    if (diff == true && crit == false)
+                    if (diff && !crit)
                     {
                         collcount_noncritical_diff++;
                         collcount_noncritical++;
                     }
-                    if (diff == false && crit == true)
+                    if (!diff && crit)
                         collcount_critical++;
-                    if (diff == false && crit == false)
+                    if (!diff && !crit)
                         collcount_noncritical++;
                 }
                 lbl_collisions_critical_value.Text = collcount_critical.ToString();
@@ -239,34 +239,33 @@ namespace GuiTools
         /// Sets the Displayed MaintenanceBar calualte the new date and restarts the creation of the pictue "containing" the icons
         /// </summary>
         /// <param name="newvalue">the factor how long a maintenance should be used, e.g. only 50% Filterlife is used, value would be then 50</param>
-        /// <param name="nextnextactionText">text in the seconds Field behind the Chartbar</param>
-        public void SetValue(double newvalue, string nextnextactionText)
+        /// <param name="nextactiontext">text in the seconds Field behind the Chartbar</param>
+        public void SetValue(double newvalue, string nextactiontext)
         {
-            nextActiontext = nextnextactionText;
+            nextActiontext = nextactiontext;
 
             // calculate days
             double difftimeindays = (DateTime.Today - this.LastAction).Days;
 
             // calcualte the following maintenance using newvalues [0-100]
-            int NextFilterUnitDays;
+            int daysToNextMaintenance;
             if (newvalue == 0)
             {
-                NextFilterUnitDays = NextFilterUnitDays = 100 * 372 / 100;
+                daysToNextMaintenance = 372;
             }
             else
             {
-                NextFilterUnitDays = (int)Math.Round(difftimeindays * 100 / newvalue, 0);
+                daysToNextMaintenance = (int)Math.Round(difftimeindays * 100 / newvalue, 0);
             }
 
             // set the range for the status bar between 1/3 (IMP) longer and 50% (IMP) shorter interval than 1year (372 Days)
-            if (NextFilterUnitDays > 558) NextFilterUnitDays = 558;
-            if (NextFilterUnitDays <= 0) NextFilterUnitDays = 372;
+            if (daysToNextMaintenance > 558) daysToNextMaintenance = 558;
+            if (daysToNextMaintenance <= 0) daysToNextMaintenance = 372;
 
             // calcualtes new maintenancedate
-            this.NextAction = LastAction.AddDays(NextFilterUnitDays);
+            this.NextAction = LastAction.AddDays(daysToNextMaintenance);
 
             // set the Maintenancebar newly
-            MBar = null;
             MBar = new MaintenanceBar(wcv_mainten_meter, Chartlabel, this.Culture, newvalue, LastAction, NextAction, nextActiontext);
             MBar.setvalue(newvalue);
         }
