@@ -159,7 +159,7 @@ namespace MaintenanceApp
         private void btn_OK_Click(object sender, EventArgs e)
         {
             // get all txtfield s that are empty
-            if (Check_all_Fields() == true)
+            if (Check_all_Fields())
             {
                 DialogResult = DialogResult.OK;
                 Close();

@@ -35,8 +35,7 @@ namespace MaintenanceApp
 
                         if (reader.Name == "MaintenID")
                         {
-                            string id = reader.ReadElementContentAsString();
-                            ids.Add(id);
+                            ids.Add(reader.ReadElementContentAsString());
                         }
                         break;
 

@@ -24,9 +24,9 @@ namespace MaintenanceApp
                                                         GeneralApp.DataHistoryEventType.NEWPART, 
                                                         mdef);
 
-            List<Maintenance> making = new List<Maintenance>();
-            making.Add(maint);
-            Assert.AreInstancesOfType(typeof(Maintenance), making);
+            List<Maintenance> instances = new List<Maintenance>();
+            instances.Add(maint);
+            Assert.AreInstancesOfType(typeof(Maintenance), instances);
         }
     }
     [TestFixture]
@@ -38,9 +38,9 @@ namespace MaintenanceApp
         {
             MDefData mdef = new MDefData(GeneralApp.LanguageType.german);
 
-            List<MDefData> making = new List<MDefData>();
-            making.Add(mdef);
-            Assert.AreInstancesOfType(typeof(MDefData), making);
+            List<MDefData> instances = new List<MDefData>();
+            instances.Add(mdef);
+            Assert.AreInstancesOfType(typeof(MDefData), instances);
         }
     }
     [TestFixture]
@@ -163,15 +163,15 @@ namespace MaintenanceApp
             vf = new VerifyFile(xsdpath);
             vf.sign();
 
-            Mainten_definition mainden = new Mainten_definition(xmlpath,
+            Mainten_definition definition = new Mainten_definition(xmlpath,
                                                                 xsdpath,
                                                                 new System.Windows.Forms.DataGridView(),
                                                                 new System.Collections.Hashtable(),
                                                                 new GeneralApp.FileLogger(GeneralApp.LogType.INFO, GeneralApp.Tools.datapath()));
 
-            List<Mainten_definition> making = new List<Mainten_definition>();
-            making.Add(mainden);
-            Assert.AreInstancesOfType(typeof(Mainten_definition), making);
+            List<Mainten_definition> instances = new List<Mainten_definition>();
+            instances.Add(definition);
+            Assert.AreInstancesOfType(typeof(Mainten_definition), instances);
         }
     }
 } // end ofnamespace

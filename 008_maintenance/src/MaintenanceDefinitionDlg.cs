@@ -157,10 +157,10 @@ namespace MaintenanceApp
             }
             catch (Exception ex)
             {
-                string msg     = string.Format("Error:{0}", ex.Message.ToString());
-                GeneralApp.FileLogger log = new GeneralApp.FileLogger(GeneralApp.LogType.ERROR,
+                string msg     = string.Format("Error:{0}", ex.Message);
+                GeneralApp.FileLogger errorlog = new GeneralApp.FileLogger(GeneralApp.LogType.ERROR,
                                             GeneralApp.Tools.datapath());
-                log.append(msg, GeneralApp.LogType.ERROR);
+                errorlog.append(msg, GeneralApp.LogType.ERROR);
                 System.Windows.Forms.MessageBox.Show(msg, "ERROR");
             }
 
@@ -186,18 +186,18 @@ namespace MaintenanceApp
             try
             {
                 System.Windows.Forms.DataGridViewRow row = dgv_Mainten_def.CurrentRow;
-                MaintenanceDialog diag = new MaintenanceDialog(row, Chartlabel,cmm, Culture);
-                diag.ShowDialog();
-                if (diag.DialogResult == System.Windows.Forms.DialogResult.OK)
+                MaintenanceDialog dlg = new MaintenanceDialog(row, Chartlabel,cmm, Culture);
+                dlg.ShowDialog();
+                if (dlg.DialogResult == System.Windows.Forms.DialogResult.OK)
                 {
-                    MDefData mdef = diag.extrakt_mdefstructFromDialog();
+                    MDefData mdef = dlg.extrakt_mdefstructFromDialog();
                     mainten_definition.writeDef(mdef);
                 }
             }
             catch (Exception ex)
             {
-                log.append(ex.Message.ToString(), GeneralApp.LogType.ERROR);
-                System.Windows.Forms.MessageBox.Show(ex.Message.ToString(), "Error");
+                log.append(ex.Message, GeneralApp.LogType.ERROR);
+                System.Windows.Forms.MessageBox.Show(ex.Message, "Error");
             }
         }
     }

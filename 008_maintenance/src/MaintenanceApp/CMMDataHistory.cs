@@ -53,23 +53,23 @@ namespace MaintenanceApp
         private void removeCollisionEntries()
         {
             //read file content, inherited from class file data
-            string[] sarr = File.ReadAllLines(xmlpath);
+            string[] lines = File.ReadAllLines(xmlpath);
 
             StringBuilder sb = new StringBuilder();
-            string tag1 = "<collisions>";
-            string tag2 = "</collisions>";
+            string openTag = "<collisions>";
+            string closeTag = "</collisions>";
             bool startCollect = false;
             bool stopCollect = false;
             bool emptytag = false;
-            bool changex = false;
+            bool changed = false;
             StringBuilder block = new StringBuilder();
 
             //search the marker for a new entry
-            foreach (string s in sarr)
+            foreach (string s in lines)
             {
-                if (s.Contains(tag1)) { startCollect = true; stopCollect = true; block.Length = 0; }
+                if (s.Contains(openTag)) { startCollect = true; stopCollect = true; block.Length = 0; }
                 else { stopCollect = false; }
-                if (s.Contains(tag2)) { stopCollect = false; emptytag = true; }
+                if (s.Contains(closeTag)) { stopCollect = false; emptytag = true; }
                 else { emptytag = false; }
 
                 //build the next line
@@ -85,12 +85,12 @@ namespace MaintenanceApp
                         if (emptytag)
                         {
                             startCollect = false;
-                            string filter = String.Format("{0} {1}", tag1, tag2);
+                            string filter = String.Format("{0} {1}", openTag, closeTag);
                             string collected = block.ToString().TrimEnd();
-                            if (collected.Replace(tag1, "").Replace(tag2, "").Trim().Length > 0) { filter = collected; } //collision data stays
+                            if (collected.Replace(openTag, "").Replace(closeTag, "").Trim().Length > 0) { filter = collected; } //collision data stays
                             if (!filter.Equals(collected))
                             {
-                                if (!changex) { changex = true; }
+                                changed = true;
                             }
                             sb.AppendLine(filter);
                         }
@@ -98,7 +98,7 @@ namespace MaintenanceApp
                 }
             }//foreach //compress file
 
-            if (changex)//write the file
+            if (changed)//write the file
             {
                 TextWriter tw = new StreamWriter(xmlpath, false, Encoding.BigEndianUnicode);
                 tw.Write(sb.ToString());
@@ -123,10 +123,9 @@ namespace MaintenanceApp
             historydata xmldata = new historydata();
 
             nodeList = xmlDoc.SelectNodes("/CMMDataHistory/Entry");
-            String searchresult = "INIT";
             foreach (XmlNode n in nodeList)
             {
-                if (String.Equals(searchresult, n["Event"].InnerText))
+                if (String.Equals(DataHistoryEventType.INIT.ToString(), n["Event"].InnerText))
                 {
                     xmldata.MaintenID = n["MaintenID"].InnerText;
                     xmldata.Event = n["Event"].InnerText;
@@ -225,9 +224,9 @@ namespace MaintenanceApp
         /// <summary>
         /// search the latest entry
         /// </summary>
-        /// <param name="SearcheMaintenID">maintenid to search for</param>
+        /// <param name="maintenID">maintenid to search for</param>
         /// <returns>data set of historydata</returns>
-        public historydata GetLastData(string SearcheMaintenID)
+        public historydata GetLastData(string maintenID)
         {
             XmlDocument xmlDoc = new XmlDocument();
             xmlDoc.XmlResolver = null;
@@ -241,10 +240,9 @@ namespace MaintenanceApp
             bool searchValid = false;
 
             nodeList = xmlDoc.SelectNodes("/CMMDataHistory/Entry");
-            String MaintenIDEntry = SearcheMaintenID;
             foreach (XmlNode n in nodeList)
             {
-                if (String.Equals(MaintenIDEntry, n["MaintenID"].InnerText))
+                if (String.Equals(maintenID, n["MaintenID"].InnerText))
                 {
                     xmldata.MaintenID = n["MaintenID"].InnerText;
                     xmldata.Event = n["Event"].InnerText;
@@ -261,7 +259,6 @@ namespace MaintenanceApp
                         result.SerialNumber = xmldata.SerialNumber;
                         result.ltdata = xmldata.ltdata;
                         result.DateTime = xmldata.DateTime;
-                        searchValid = true;
                     }
                     else
                     {
@@ -405,7 +402,6 @@ namespace MaintenanceApp
 
             ///sign the file as cross system common file
             sign();
-            return;
         }//write event into datahistory
 
         /// <summary>

@@ -38,8 +38,6 @@ namespace MaintenanceApp
         /// <param name="entryvalues">entry values</param>
         public override void AddEntry(Dictionary<string, string> entryvalues)
         {
-            DateTime currentdatetime = DateTime.Now;
-            string timestamp = Tools.CreateXMLTimestamp(currentdatetime);
             DataRow dr = dataset.Tables[0].NewRow();
 
             //-------------------------------------------------------
@@ -191,7 +189,7 @@ namespace MaintenanceApp
         {
             CmmLogBookEntryDialog addentrydlg = new CmmLogBookEntryDialog(Chartlabel, usernameoptions());
 
-            DialogResult dr = addentrydlg.ShowDialog();
+            addentrydlg.ShowDialog();
 
             //add the serial numer to the log
             if (addentrydlg.DialogResult == DialogResult.OK)
@@ -214,8 +212,8 @@ namespace MaintenanceApp
         [csUnit.Test]
         public void constructor()
         {
-            string rndxmlfilename = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.IO.Path.GetRandomFileName());
-            System.IO.Directory.CreateDirectory(rndxmlfilename);//create the folder in AppData/Local/Temp
+            string tmpdir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.IO.Path.GetRandomFileName());
+            System.IO.Directory.CreateDirectory(tmpdir);//create the folder in AppData/Local/Temp
 
             string [] paths = new string[]{"irgendeinname"};//creates paths for the file and the schema
             string filecontent = @"<?xml version='1.0' standalone='yes'?>
@@ -258,12 +256,12 @@ namespace MaintenanceApp
                                       
                                     </xs:schema>";
 
-            string xmlfilename = System.IO.Path.Combine(rndxmlfilename, String.Format("{0}.xml", paths[0]));
+            string xmlfilename = System.IO.Path.Combine(tmpdir, String.Format("{0}.xml", paths[0]));
             System.IO.TextWriter tw = new System.IO.StreamWriter(xmlfilename);//write content in the file
             tw.Write(filecontent);
             tw.Close();
 
-            string xsdfilename = System.IO.Path.Combine(rndxmlfilename, String.Format("{0}.xsd", paths[0]));
+            string xsdfilename = System.IO.Path.Combine(tmpdir, String.Format("{0}.xsd", paths[0]));
             tw = new System.IO.StreamWriter(xsdfilename);//write the cmm xsd
             tw.Write(schemacontent);
             tw.Close();
@@ -276,14 +274,14 @@ namespace MaintenanceApp
 
             DataGridView dgview = new DataGridView();
             Hashtable chartlabels = new Hashtable();
-            FileLogger filelog = new FileLogger(LogType.SCAN, rndxmlfilename);
+            FileLogger filelog = new FileLogger(LogType.SCAN, tmpdir);
 
             //Actual
-            CMMLogBook space = new CMMLogBook(xmlfilename, xsdfilename, dgview, chartlabels, filelog);
+            CMMLogBook logbook = new CMMLogBook(xmlfilename, xsdfilename, dgview, chartlabels, filelog);
 
             //Expected variant #1
             List<CMMLogBook> dataobjects = new List<CMMLogBook>();
-            dataobjects.Add(space);
+            dataobjects.Add(logbook);
             csUnit.Assert.AreInstancesOfType(typeof(CMMLogBook), dataobjects);
         }//constructor
     }//unittest

@@ -32,11 +32,11 @@ namespace MaintenanceApp
         [csUnit.Test]
         public void constructor()
         {
-            DataEvent lt = new DataEvent();
+            DataEvent dataevent = new DataEvent();
 
             ///Expected
             List<DataEvent> candidatedata = new List<DataEvent>();
-            candidatedata.Add(lt);
+            candidatedata.Add(dataevent);
             csUnit.Assert.AreInstancesOfType(typeof(DataEvent), candidatedata);
         }//constructor
     }//unit tests

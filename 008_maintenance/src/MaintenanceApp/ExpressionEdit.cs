@@ -95,18 +95,18 @@ namespace MaintenanceApp
 			Labels = newlabels;
 			
 			
-			Hashtable l = new Hashtable();
+			Hashtable controlsByKey = new Hashtable();
 			
-			l.Add ("box_title", box_title);
-			l.Add ("lbl_formula", lbl_formula );
-			l.Add ("lbl_result", lbl_result );
-			l.Add ("lbl_type", lbl_type );
+			controlsByKey.Add ("box_title", box_title);
+			controlsByKey.Add ("lbl_formula", lbl_formula );
+			controlsByKey.Add ("lbl_result", lbl_result );
+			controlsByKey.Add ("lbl_type", lbl_type );
 				
-			foreach (string s in l.Keys)
+			foreach (string s in controlsByKey.Keys)
 			{
 				if (Labels.ContainsKey(s))
 				{
-					((Control)l[s]).Text = (Labels[s] as string);
+					((Control)controlsByKey[s]).Text = (Labels[s] as string);
 				}
 				else
 				{
@@ -182,7 +182,7 @@ namespace MaintenanceApp
         /// </summary>
         public Object Value()
         {
-            if (ValueIsOK() !=true)
+            if (!ValueIsOK())
             {
                 return null;
             }

@@ -44,8 +44,7 @@ namespace MaintenanceApp
 		public object Evaluate()
 		{
 			e.Parameters = myparameters;
-			object ret = e.Evaluate();
-			return ret;
+			return e.Evaluate();
 		}
 
 

@@ -37,7 +37,7 @@ namespace MaintenanceApp
             {
                 CMMDataHistory histdata = new CMMDataHistory(xmlpath, GeneralApp.Tools.xsdpath_DataHistory(),
                                                              dgv_Mainten_def, Chartlabel, log);
-                if (histdata.IsError() == true)
+                if (histdata.IsError())
                 {
                     this.Close();
                 }
@@ -46,7 +46,7 @@ namespace MaintenanceApp
             }
             catch (Exception ex)
             {
-                MessageBox.Show(ex.Message.ToString(), "ERROR");
+                MessageBox.Show(ex.Message, "ERROR");
                 this.Close();
             }
         }

@@ -75,7 +75,6 @@ namespace MaintenanceApp
 
             this.Name = mdef_struct.Name;
             this.sincelast = sincelast;
-            this.Name = this.name;
             this.domain = domain;
             this.workflow = (Workflow_type)Enum.Parse(typeof(Workflow_type), mdef_struct.Workflow);
             this.NoChangeDays = new TimeSpan(NoChangedays, 0, 0, 0);
@@ -119,8 +118,7 @@ namespace MaintenanceApp
                 {
                     MaintenExpression me = new MaintenExpression(formula_nextaction);
                     me.parameters = Parameters;
-                    object ue = me.Evaluate();
-                    tmpnextaction = ue.ToString();
+                    tmpnextaction = me.Evaluate().ToString();
                 }
                 else
                 {
@@ -140,25 +138,25 @@ namespace MaintenanceApp
 
         private void setparameters()
         {
-            Hashtable tmp = new Hashtable();
+            Hashtable counters = new Hashtable();
 
             if (Parameters == null)
                 Parameters = new Hashtable();
             else
                 Parameters.Clear();
 
-            tmp.Add("WORKINGHOURS", 40.0);
-            tmp.Add("COLLISIONS", 10);
-            tmp.Add("PROBINGS", 10);
-            tmp.Add("DRIVEDISTANCE_X", 100);
-            tmp.Add("DRIVEDISTANCE_Y", 100);
-            tmp.Add("DRIVEDISTANCE_Z", 100);
-            tmp.Add("WORKINGHOURS_PERYEAR", 8000);
-            tmp.Add("COLLISIONS_PERYEAR", 500);
-            tmp.Add("PROBINGS_PERYEAR", 1000000);
-            tmp.Add("DRIVEDISTANCE_X_PERYEAR", 70000);
-            tmp.Add("DRIVEDISTANCE_Y_PERYEAR", 70000);
-            tmp.Add("DRIVEDISTANCE_Z_PERYEAR", 10000);
+            counters.Add("WORKINGHOURS", 40.0);
+            counters.Add("COLLISIONS", 10);
+            counters.Add("PROBINGS", 10);
+            counters.Add("DRIVEDISTANCE_X", 100);
+            counters.Add("DRIVEDISTANCE_Y", 100);
+            counters.Add("DRIVEDISTANCE_Z", 100);
+            counters.Add("WORKINGHOURS_PERYEAR", 8000);
+            counters.Add("COLLISIONS_PERYEAR", 500);
+            counters.Add("PROBINGS_PERYEAR", 1000000);
+            counters.Add("DRIVEDISTANCE_X_PERYEAR", 70000);
+            counters.Add("DRIVEDISTANCE_Y_PERYEAR", 70000);
+            counters.Add("DRIVEDISTANCE_Z_PERYEAR", 10000);
 
             Parameters.Add("PROBINGS_AVG", Constants.CMM_Probing_Average());
             Parameters.Add("S1", Constants.CMM_Formula_S1());
@@ -168,14 +166,14 @@ namespace MaintenanceApp
             string per_year_suffix = "_PERYEAR";
             if (sincelast != null)
             {
-                foreach (string Par in tmp.Keys)
+                foreach (string Par in counters.Keys)
                 {
                     if (Par.EndsWith(per_year_suffix))
                     {
-                        string draft = 
+                        string counterName = 
                             Par.Substring(0, Par.Length - per_year_suffix.Length);
                         int dauer_in_tagen = dauer.Days > 1 ? dauer.Days : 1;
-                        Parameters.Add(Par, (this.sincelast.getdatabyname(draft) * 360) / dauer_in_tagen);
+                        Parameters.Add(Par, (this.sincelast.getdatabyname(counterName) * 360) / dauer_in_tagen);
                     }
                     else
                         Parameters.Add(Par, this.sincelast.getdatabyname(Par));
@@ -203,8 +201,7 @@ namespace MaintenanceApp
                 me.parameters = Parameters;
                 object expr_ret = me.Evaluate();
 
-                Type tmp = expr_ret.GetType();
-                if (tmp == typeof(decimal))
+                if (expr_ret.GetType() == typeof(decimal))
                 {
                     ev = decimal.ToDouble((decimal)expr_ret);
                 }
@@ -220,7 +217,7 @@ namespace MaintenanceApp
 
             if (FRetType == FormulaReturnType.Interval)
             {
-                this.status = this.Dauer.Days / ((double)ev * 30);
+                this.status = this.Dauer.Days / (ev * 30);
                 this.status *= 100;
                 this.DateOfNextEvent = DateTime.Today;
                 this.DateOfNextEvent -= this.dauer;

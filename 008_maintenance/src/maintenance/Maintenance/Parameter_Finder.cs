@@ -54,11 +54,11 @@ namespace MaintenanceApp
             ParameterFinder pfind2 = new ParameterFinder("Bla  dgf  ");
             ParameterFinder pfind3 = new ParameterFinder("Bla  dgf  ");
 
-            List<Object> pengeL = new List<Object>();
-            pengeL.Add(pfind);
-            pengeL.Add(pfind2);
-            pengeL.Add(pfind3);
-            Assert.AreInstancesOfType<object>(typeof(ParameterFinder), pengeL);
+            List<Object> finders = new List<Object>();
+            finders.Add(pfind);
+            finders.Add(pfind2);
+            finders.Add(pfind3);
+            Assert.AreInstancesOfType<object>(typeof(ParameterFinder), finders);
 
 
         }

@@ -18,8 +18,8 @@ namespace MaintenanceApp
     {
 
         StringBuilder msg;
-        XmlReader cmmlogbookreader;
-        XmlReaderSettings logbookSettings;
+        XmlReader validatingReader;
+        XmlReaderSettings readerSettings;
 
         /// <summary>
         /// xmlpath path of the XML-File
@@ -51,10 +51,7 @@ namespace MaintenanceApp
         /// <returns></returns>
         public bool IsError()
         {
-            if( Errors + Warnings > 0 )
-                return true;
-            else
-                return false;
+            return Errors + Warnings > 0;
         }
         int Errors = 0;
         int Warnings = 0;
@@ -82,7 +79,7 @@ namespace MaintenanceApp
             this.xsdpath = xsdpath;
 
             //XSD
-            this.logbookSettings = new XmlReaderSettings();
+            this.readerSettings = new XmlReaderSettings();
             this.datagridview = datagridview;
             this.Chartlabel = chartlabel;
 
@@ -100,7 +97,7 @@ namespace MaintenanceApp
                 MessageBox.Show(msg.ToString(), "ERROR");
             }
 
-            this.cmmlogbookreader.Close();
+            this.validatingReader.Close();
         }
 
         public virtual void bind_xml_to_datagrid(DataGridView datagridview)
@@ -173,23 +170,23 @@ namespace MaintenanceApp
             //XSD in den Config-Dateien laden.
             try
             {
-                this.logbookSettings.Schemas.Add(null, xsdpath);
+                this.readerSettings.Schemas.Add(null, xsdpath);
             }
             catch (Exception e)
             {
                 this.Errors++;
                 this.msg.AppendLine(string.Format("ERROR in XSD:'{0}'", xsdpath));
-                this.msg.AppendLine(e.Message.ToString());
+                this.msg.AppendLine(e.Message);
             }
-            this.logbookSettings.ValidationType = ValidationType.Schema;
-            this.logbookSettings.ValidationEventHandler += new ValidationEventHandler(booksSettingsValidationEventHandler);
+            this.readerSettings.ValidationType = ValidationType.Schema;
+            this.readerSettings.ValidationEventHandler += new ValidationEventHandler(OnValidationEvent);
             // Zuweisung an XMLReader mit und XSD-File
-            this.cmmlogbookreader = XmlReader.Create(xmlpath, logbookSettings);
+            this.validatingReader = XmlReader.Create(xmlpath, readerSettings);
             
             // XML validieren
             try
             {
-                while (cmmlogbookreader.Read())
+                while (validatingReader.Read())
                 {
                 }
             }
@@ -197,9 +194,9 @@ namespace MaintenanceApp
             {
                 this.Errors++;
                 this.msg.AppendLine(string.Format("ERROR in XML:'{0}'", xmlpath));
-                this.msg.AppendLine(e.Message.ToString());
+                this.msg.AppendLine(e.Message);
             }
-            this.cmmlogbookreader.Close();
+            this.validatingReader.Close();
 
             if (this.Errors == 0)
             {
@@ -216,7 +213,7 @@ namespace MaintenanceApp
 
         private bool Filesexist()
         {
-            bool b = true;
+            bool allExist = true;
             List<string> lstFilenames = new List<string>();
             lstFilenames.Add(this.xmlpath);
             lstFilenames.Add(this.xsdpath);
@@ -225,13 +222,13 @@ namespace MaintenanceApp
             {
                 if (!File.Exists(item))
                 {
-                    b=false;
+                    allExist=false;
                     msg.AppendLine(string.Format("Missing File: {0}", item));
                 }
             }
-            return b;
+            return allExist;
         }
-        private void booksSettingsValidationEventHandler(object sender, ValidationEventArgs e)
+        private void OnValidationEvent(object sender, ValidationEventArgs e)
         {
             if (e.Severity == XmlSeverityType.Warning)
             {
