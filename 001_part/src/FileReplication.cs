@@ -61,7 +61,8 @@ namespace C99ConnectApp
 					log.append(msg,LogType.ProgramLog);
 					progresSetMessageText(msg);
 					this.LastCMMDir=LastCMMDir;
-					cmm_config = ftp_detect_KMGNR();
+					try { cmm_config = ftp_detect_KMGNR(); }
+					catch { if (progres!=null) progres.Close(); throw; }
 					this.LastCMMDir=cmm_config.getDirectoryName();
 					LocalCMMPath=Path.Combine(LocalDataPath,this.LastCMMDir);
 					if (!IsInsideFolder(LocalDataPath,LocalCMMPath))
@@ -70,7 +71,8 @@ namespace C99ConnectApp
 						throw new Exception(string.Format("Filereplication aborted. Invalid CMM directory name '{0}'",this.LastCMMDir));
 					}
 					if (!Directory.Exists(LocalCMMPath)){Directory.CreateDirectory(LocalCMMPath);}
-					start();
+					try { start(); }
+					catch { if (progres!=null) progres.Close(); throw; }
 					}
 				else 
 				{
@@ -119,6 +121,8 @@ namespace C99ConnectApp
 	            FtpWebResponse ftpResponse= ftpRequest.GetResponse() as FtpWebResponse;
 		        Stream responseStream = ftpResponse.GetResponseStream();
 		        StreamReader reader = new StreamReader(responseStream);
+		        try
+		        {
 		        while(!reader.EndOfStream)
 		        {
 		        	string filename=reader.ReadLine();
@@ -143,9 +147,13 @@ namespace C99ConnectApp
 		        		}
 		        	}
 		        }
+		        }
+		        finally
+		        {
 		        reader.Close();
 		        responseStream.Close();
 				ftpResponse.Close();
+		        }
 			}
 			pgbarinit(Filenames.Keys.Count);
 			int count = 0;
@@ -212,6 +220,8 @@ namespace C99ConnectApp
 			
 			long RemoteFileLenght=1;
 			bool success = false;
+			FtpWebResponse ftpResponse = null;
+			FileStream fs = null;
 			try
 			{
 				FtpWebRequest ftpRequest = WebRequest.Create(ftpfilename) as FtpWebRequest;
@@ -220,7 +230,7 @@ namespace C99ConnectApp
 		        ftpRequest.UsePassive = true;
 	            ftpRequest.UseBinary = true;
 	            ftpRequest.KeepAlive = true;
-		        FtpWebResponse ftpResponse= ftpRequest.GetResponse() as FtpWebResponse;
+		        ftpResponse= ftpRequest.GetResponse() as FtpWebResponse;
 		        
 		        RemoteFileLenght= ftpResponse.ContentLength;
 		        ftpResponse.Close();
@@ -251,7 +261,7 @@ namespace C99ConnectApp
 			        bContent = memStream.ToArray();
 			        ftpResponse.Close();
 			        CreatePath(savefilename);
-			        FileStream fs = new FileStream(savefilename,FileMode.Create,FileAccess.Write);
+			        fs = new FileStream(savefilename,FileMode.Create,FileAccess.Write);
 			        fs.Write(bContent, 0, bContent.Length);
 			        fs.Close();
 			        memStream.Close();
@@ -263,8 +273,14 @@ namespace C99ConnectApp
 			        success=true;
 		        }
 	        }
-	        catch (Exception)
+	        catch (Exception ex)
 	        {
+	        	Errorlist.AppendLine(string.Format("ftp error on '{0}': {1}",ftpfilename,ex.Message));
+	        }
+	        finally
+	        {
+	        	if (fs!=null) fs.Close();
+	        	if (ftpResponse!=null) ftpResponse.Close();
 	        }
 	        return success;
 			
@@ -338,15 +354,20 @@ namespace C99ConnectApp
 		{
 			string filetoread=string.Format("{0}/{1}",ftpUri_base,C99FileNames.config_kmg());
 			CMM_Nmb_type ret = new CMM_Nmb_type();
+			Stream stream = null;
 			try
 			{
-				Stream stream = ftpgetFile( filetoread);
+				stream = ftpgetFile( filetoread);
 				ret = ParseConfig(stream);
 				stream.Close();
 			}
 			catch (Exception ex)
 			{
 				throw(new Exception(string.Format("FTP Error Check IP-Adresse '{0}' errormsg:{1}",Cmmip,ex.Message)));
+			}
+			finally
+			{
+				if (stream!=null) stream.Close();
 			}
 			return ret;
 			

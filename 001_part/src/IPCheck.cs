@@ -59,7 +59,7 @@ namespace C99ConnectApp
 						}
 						sb.AppendLine();
 				    	sb.AppendLine(string.Format("RoundTrip time: {0}",reply.RoundtripTime));
-				    	sb.AppendLine(string.Format("Time to live: {0}",reply.Options.Ttl));
+				    	if (reply.Options!=null) sb.AppendLine(string.Format("Time to live: {0}",reply.Options.Ttl));
 				    	sb.AppendLine(string.Format("Buffer size: {0}",reply.Buffer.Length));
 				    	IsOK=true;
 					}
@@ -73,6 +73,7 @@ namespace C99ConnectApp
 					if (j <= 1) sb.AppendLine(strich());
 			    }
 		    }
+		    pingSender.Dispose();
 		    if (!silent) 
 		    {
 			    if (IsOK)
