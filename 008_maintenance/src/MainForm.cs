@@ -79,7 +79,7 @@ namespace MaintenanceApp
             AddButton("Main_DataHistory", delegate { new DataHistoryDlg(Chartlabel, Tools.xmlpath_DataHistory(), log).Show(); });
             AddButton("Main_Definitions", delegate { EditDefinitions(); });
             AddButton("Main_Upload", delegate { Upload(); });
-            AddButton("Main_ShowClientData", delegate { Try(delegate { PostgresConnection().get_clientdata(); }); });
+            AddButton("Main_ShowClientData", delegate { Try(delegate { PostgresConnection pg = PostgresConnection(); pg.get_clientdata(); pg.Close(); }); });
             AddButton("Main_SetClock", delegate { SetClock(); });
             AddButton("Main_KmgioInfo", delegate { Kmgio(k => k.Action_KMGIO_Info()); });
             AddButton("Main_LicenceInfo", delegate { Kmgio(k => k.LicenceInfo()); });
@@ -351,6 +351,7 @@ namespace MaintenanceApp
                     pg.writeCollisions(cmm.CollList, new List<DateTime>());
                     pg.WriteMaintenancedata(cmm);
                     pg.writeTemperatur(cmm, new List<DateTime>());
+                    pg.Close();
                     foreach (KeyValuePair<string, int> count in pg.ImportCounter)
                         ShowMessage(string.Format("{0}: {1}", count.Key, count.Value));
                 }

@@ -219,8 +219,8 @@ namespace ComClientConnectionApp
             upload.Append("\"obdCollisionData\":");
             upload.Append("{");
             upload.AppendFormat(" \"serialNumber\":\"{0}\",", Data.serialNumber);
-            upload.AppendFormat(" \"sensor\":\"{0}\",", Data.sensor);
-            upload.AppendFormat(" \"status\":\"{0}\",", Data.status);
+            upload.AppendFormat(" \"sensor\":\"{0}\",", System.Web.HttpUtility.JavaScriptStringEncode(Data.sensor));
+            upload.AppendFormat(" \"status\":\"{0}\",", System.Web.HttpUtility.JavaScriptStringEncode(Data.status));
             upload.AppendFormat(" \"tk_id\":\"{0}\",", "tk_id");
             upload.AppendFormat(" \"sensor_id\":\"{0}\",", "sensor_id");
             upload.AppendFormat(" \"posX\":\"{0}\",", Data.posX);
@@ -237,8 +237,8 @@ namespace ComClientConnectionApp
             upload.AppendFormat(" \"tkY\":\"{0}\",", Data.tkY);
             upload.AppendFormat(" \"tkZ\":\"{0}\",", Data.tkZ);
             upload.AppendFormat(" \"tkV\":\"{0}\",", Data.tkV);
-            upload.AppendFormat(" \"carrier\":\"{0}\",", Data.carrier);
-            upload.AppendFormat(" \"access\":\"{0}\",", Data.access);
+            upload.AppendFormat(" \"carrier\":\"{0}\",", System.Web.HttpUtility.JavaScriptStringEncode(Data.carrier));
+            upload.AppendFormat(" \"access\":\"{0}\",", System.Web.HttpUtility.JavaScriptStringEncode(Data.access));
             upload.AppendFormat(" \"fifo00\":\"{0}\",", Data.fifo00);
             upload.AppendFormat(" \"fifo01\":\"{0}\",", Data.fifo01);
             upload.AppendFormat(" \"fifo02\":\"{0}\",", Data.fifo02);
@@ -247,8 +247,8 @@ namespace ComClientConnectionApp
             upload.AppendFormat(" \"fifo05\":\"{0}\",", Data.fifo05);
             upload.AppendFormat(" \"beginCollision\":\"{0}\",", CreateXMLTimestamp(Data.beginCollision));
             upload.AppendFormat(" \"endCollision\":\"{0}\",", CreateXMLTimestamp(Data.endCollision));
-            upload.AppendFormat(" \"history\":\"{0}\",", Data.history);
-            upload.AppendFormat(" \"note\":\"{0}\", ", Data.note);
+            upload.AppendFormat(" \"history\":\"{0}\",", System.Web.HttpUtility.JavaScriptStringEncode(Data.history));
+            upload.AppendFormat(" \"note\":\"{0}\", ", System.Web.HttpUtility.JavaScriptStringEncode(Data.note));
             upload.AppendFormat(" \"timestamp\":\"{0}\" ", CreateXMLTimestamp(Data.beginCollision));
             upload.Append("}");
             upload.Append("}");

@@ -59,6 +59,11 @@ namespace DataBaseApp
  
         }
 
+        public void Close()
+        {
+            conn.Close();
+        }
+
         public void get_clientdata()
         {
             DataSet ds = new DataSet();
