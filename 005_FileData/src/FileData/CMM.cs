@@ -232,8 +232,15 @@ namespace FileData
                 if (Regex.IsMatch(l, switchingPattern, RegexOptions.IgnoreCase))
                 {
                     count++;
-                    Collision collision = new Collision(l, CollVMax, sernr);
-                    CollList.Add(collision);
+                    try
+                    {
+                        Collision collision = new Collision(l, CollVMax, sernr);
+                        CollList.Add(collision);
+                    }
+                    catch (Exception ex)
+                    {
+                        log.append(string.Format("Error on reading Collisiondata ErrMsg='{0}'", ex.Message), LogType.ERROR);
+                    }
                 }
             }
             sortColllist();

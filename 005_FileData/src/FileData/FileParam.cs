@@ -200,7 +200,8 @@ namespace FileData
             List<Param> panel = new List<Param>();
             panel.Add(dl);
             csUnit.Assert.AreInstancesOfType(typeof(Param), panel);
-
+            fs.Close();
+            File.Delete(temppath);
         }
     }
 

@@ -198,6 +198,7 @@ namespace FileData
                     }
                     catch
                     {
+                        zwl.Add(CHARTNOVALUE);
                     }
                 }
                 return zwl.ToArray();
