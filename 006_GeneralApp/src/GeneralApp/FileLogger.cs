@@ -84,6 +84,7 @@ namespace GeneralApp
         /// <param name="caller">Caller: File, Function, Line </param>
         public void append(string message, LogType level, StackFrame caller)
         {
+            if (level < this.loglevel) return;
             DateTime dt = System.DateTime.Now;
             string filepathname = this.get_filepathname();
 

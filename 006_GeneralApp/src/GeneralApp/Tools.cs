@@ -82,7 +82,7 @@ namespace GeneralApp
             VersionTime = VersionTime.AddDays(Double.Parse(strdays));
             VersionTime = VersionTime.AddSeconds(Double.Parse(strsecondsavailable) * 2.0);
 
-            if (TimeZone.IsDaylightSavingTime(DateTime.Now, TimeZone.CurrentTimeZone.GetDaylightChanges(DateTime.Now.Year)))
+            if (TimeZone.IsDaylightSavingTime(VersionTime, TimeZone.CurrentTimeZone.GetDaylightChanges(VersionTime.Year)))
             {
                 VersionTime = VersionTime.AddHours(1.0);
             }
