@@ -196,6 +196,7 @@ namespace MaintenanceApp
         /// </summary>
         public void ComputeStatuses()
         {
+            foreach (Control control in new ArrayList(maintenancePanel.Controls)) control.Dispose();
             maintenancePanel.Controls.Clear();
             Maintenances.Clear();
             Displays.Clear();
@@ -296,7 +297,7 @@ namespace MaintenanceApp
 
         public void EditDefinitions()
         {
-            new MaintenanceDefinitionDlg(Chartlabel, Tools.datapath(), log, cmm, Culture).ShowDialog();
+            using (MaintenanceDefinitionDlg dlg = new MaintenanceDefinitionDlg(Chartlabel, Tools.datapath(), log, cmm, Culture)) dlg.ShowDialog();
             ComputeStatuses();
         }
 

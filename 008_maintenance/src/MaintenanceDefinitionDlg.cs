@@ -193,6 +193,7 @@ namespace MaintenanceApp
                     MDefData mdef = dlg.extrakt_mdefstructFromDialog();
                     mainten_definition.writeDef(mdef);
                 }
+                dlg.Dispose();
             }
             catch (Exception ex)
             {

@@ -199,6 +199,7 @@ namespace MaintenanceApp
 
                 AddEntry(dict);
             }//if
+            addentrydlg.Dispose();
         }//save log
     }//CmmLogBook
 

@@ -217,6 +217,7 @@ namespace MaintenanceApp
 
             if (FRetType == FormulaReturnType.Interval)
             {
+                this.intervallaenge = ev;
                 this.status = this.Dauer.Days / (ev * 30);
                 this.status *= 100;
                 this.DateOfNextEvent = DateTime.Today;
